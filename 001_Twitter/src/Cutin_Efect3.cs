@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Cutin_Efect3 : MonoBehaviour 
+{
+    public tk2dSprite CutinEfectSprite;
+    public GameObject Helper_Manager;
+    
+    void Awake()
+    {
+        // Registers with the helper manager by calling "setCutin_Efect3"; the class name must
+        // match.
+        Helper_Manager.SendMessage("set" + GetType().Name, this);
+    }
+}

@@ -1,0 +1,120 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Same flow as MemberRegist, but without resetting timeScale on start.
+/// </summary>
+public class MemberRegist2 : MonoBehaviour {
+	
+	public GUIStyle myStyle;
+	public GUIStyle myTextStyle;
+	public Texture2D windowTex;
+	public Texture2D windowTex2;
+	public Texture2D decideButtonTex;
+	public Texture2D yesButtonTex;
+	public Texture2D noButtonTex;
+	bool isVisible = false;
+	public Font font;
+	
+	private string memberCheckUrl = "http://game-server.example/hiza_lifting/member_check.php";
+	private string memberRegistUrl = "http://game-server.example/shingekimegata/regist_score.php";	
+	
+	string stringToEdit = string.Empty;
+
+	void OnGUI()
+	{
+		myTextStyle = GUI.skin.textField;
+		myTextStyle.wordWrap = false;
+		myTextStyle.font = font;
+		myTextStyle.fontSize = 40;
+		myTextStyle.alignment = TextAnchor.MiddleCenter;
+		myTextStyle.normal.background = null;
+		myTextStyle.normal.textColor = Color.black;
+		myTextStyle.onNormal.background = null;
+		myTextStyle.onNormal.textColor = Color.black;
+		myTextStyle.focused.background = null; //フォーカス時の背景を透明化
+		myTextStyle.focused.textColor = Color.black; // フォーカス時のテキストの色を黒に
+		myTextStyle.hover.background = null;//ホバー時の背景を透明化
+		myTextStyle.hover.textColor = Color.black;
+		
+		Rect position = new Rect(Screen.width/2-225, Screen.height/6, 450, 650);
+		position = GUI.Window(0, position, DoMyWindow, windowTex, myStyle);
+	
+		GUI.enabled = isVisible;
+	
+		if(GUI.enabled){
+			Rect position2 = new Rect(Screen.width/2-225, Screen.height/6, 450, 650);
+			position2 = GUI.Window(0, position2, DoMyWindow2, windowTex2, myStyle);		
+		}
+	}
+
+	
+	void DoMyWindow(int windowID)
+    {
+		
+		// Name limited to 8 characters.
+		stringToEdit = GUI.TextField( new Rect( 20, 160, 400, 70 ), stringToEdit, 8 );
+		
+		if(GUI.Button(new Rect(150, 300, 200, 70), decideButtonTex,myStyle))
+		{
+			isVisible = true;
+		}
+		
+	}
+	
+	void DoMyWindow2(int windowID)
+    {
+        GUI.Label(new Rect(20, 160, 400, 70), stringToEdit, myTextStyle);
+		
+		if(GUI.Button(new Rect(270, 300, 200, 70), noButtonTex, myStyle))
+		{
+			Application.LoadLevel("Regist");
+		}
+		if(GUI.Button(new Rect(50, 300, 200, 70), yesButtonTex, myStyle))
+		{
+			StartCoroutine ("MemberRegistCheck");
+		}
+		
+	}
+	
+	IEnumerator MemberRegistCheck(){
+		
+		if(stringToEdit == string.Empty)
+		{
+			// An empty name is replaced with a default so the server never receives an empty one.
+			stringToEdit = "ななし";
+		}
+		
+		Crypt.SetString("name",stringToEdit);
+
+		WWWForm form = new WWWForm();
+		
+		string md5String = "hash="+Crypt.GetString("myHash")+"&name="+Crypt.GetString("name");
+		
+		form.AddField("d" , Crypt.Encrypt(md5String));
+		Debug.Log(Crypt.Encrypt(md5String));
+		
+		
+		WWW www = new WWW(memberRegistUrl+"?version="+Crypt.GetString("version"),form);
+		
+		Handheld.StartActivityIndicator();
+		// The scene changes whatever the server replies, including on error.
+		yield return www;
+		Handheld.StopActivityIndicator();
+		
+		Debug.Log(www.text);
+		
+		// ScreenTransition 0 returns to character select; any other value goes to the ranking.
+		if(PlayerPrefs.GetInt("ScreenTransition")==0)
+		{ 
+			Application.LoadLevel("CharaSelect");
+		}
+		else
+		{
+			Application.LoadLevel("Ranking");
+		}
+	}
+	
+	
+	
+}
