@@ -717,7 +717,7 @@ public class Ani_Controller_32men : MonoBehaviour {
 			
 			// All three tweens are created from the same start position, and the chain plays them
 			// in order: to z 1, then 3, then 10.
-			var retreat1 = Go.to(ani.transform,  0.05f,  new GoTweenConfig().position(new Vector3( ani.transform.position.x, ani.transform.position.y , 1 ))),
+			GoTween retreat1 = Go.to(ani.transform,  0.05f,  new GoTweenConfig().position(new Vector3( ani.transform.position.x, ani.transform.position.y , 1 ))),
 			retreat2 = Go.to(ani.transform,  punch_yieldTime, new GoTweenConfig().position(new Vector3( ani.transform.position.x, ani.transform.position.y , 3 ))),
 			retreat3 = Go.to(ani.transform,  punch_yieldTime - 0.6f, new GoTweenConfig().position(new Vector3( ani.transform.position.x, ani.transform.position.y , 10 )))
 			;

@@ -1,0 +1,7 @@
+namespace Twitter {
+	public class RequestTokenResponse {
+	}
+
+	public class AccessTokenResponse {
+	}
+}
