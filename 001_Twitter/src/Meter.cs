@@ -193,6 +193,16 @@ public class Meter : MonoBehaviour {
 		// GameOver stops Update before saving, so the stored distance no longer changes during the
 		// 1 s wait.
 		Crypt.SetInt("local_meter",meter_i);
+		max_meter_weekly = Crypt.GetInt("max_meter_weekly");
+		if(meter_i > max_meter_weekly){
+			Crypt.SetInt("max_meter_weekly",meter_i);
+		}
+		max_meter_total = Crypt.GetInt("max_meter_total");
+		if(meter_i > max_meter_total){
+			Crypt.SetInt("max_meter_total",meter_i);
+		}
+		OldShoot_count = Crypt.GetInt("shot_count");
+		Crypt.SetInt("shot_count",OldShoot_count + Shoot);
 		yield return new WaitForSeconds(1.0f);
 		Application.LoadLevel ("Result2");
 	}

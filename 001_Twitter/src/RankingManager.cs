@@ -26,7 +26,7 @@ public class RankingManager : MonoBehaviour {
 	
 	void Start()
 	{
-		if(!PlayerPrefs.HasKey("myName"))
+		if(!Crypt.HasKey("name"))
 		{
 			// The clone is found by its default "(Clone)" name, then renamed so later lookups use
 			// "Name".
@@ -65,6 +65,8 @@ public class RankingManager : MonoBehaviour {
 	
 	void NameOkOnMouseDown()
 	{
+		Crypt.SetString("name",stringToEdit);
+		Destroy(GameObject.Find("Name"));
 	}
 	
 	

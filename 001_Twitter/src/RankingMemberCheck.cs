@@ -15,7 +15,7 @@ public class RankingMemberCheck : MonoBehaviour {
 	IEnumerator MemberCheck(){
 
 		
-		string _hash = PlayerPrefs.GetString("myHash");
+		string _hash = Crypt.GetString("myHash");
 		int _score = PlayerPrefs.GetInt("myScore");
 
 	

@@ -34,7 +34,7 @@ public class EndTwitterBottun : MonoBehaviour
 			WWWForm form = new WWWForm();
 			form.AddField("com", 1);
 			// GetInt gives 0 when the key was never saved.
-			form.AddField("point", PlayerPrefs.GetInt("myClearStage0"));
+			form.AddField("point", Crypt.GetInt("myClearStage"));
 			var www = new WWW(this.getMessageUrl, form);
 			yield return www;
 			// A non-empty error shows the error panel instead of the confirm panel.

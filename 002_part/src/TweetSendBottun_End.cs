@@ -27,9 +27,9 @@ public class TweetSendBottun_End : MonoBehaviour
 		if(2 == state){
 			state--;
 			
-			// Score comes from myClearStage2, 0 if unsaved; a stored 12 appends
+			// Score comes from myClearStage, 0 if unsaved; a stored 12 appends
 			// "?tw_flg=1&point=12" to the URL.
-			Application.OpenURL( this.acceseUrl + "?tw_flg=1" + "&point=" + PlayerPrefs.GetInt("myClearStage2"));
+			Application.OpenURL( this.acceseUrl + "?tw_flg=1" + "&point=" + Crypt.GetInt("myClearStage"));
 			
 		}else{
 			state--;

@@ -285,11 +285,12 @@ namespace UnityEngine
 			return go;
 		}
 
-		static Type ComponentType(string typeName)
+		// A game script (Assembly-CSharp, as Unity names it) or a stand-in's component.
+		static System.Type ComponentType(string typeName)
 		{
-			Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-				.FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t));
-			if (type == null)
+			Assembly stubs = typeof(Engine).Assembly;
+			System.Type type = System.Type.GetType(typeName + ", Assembly-CSharp") ?? stubs.GetType("UnityEngine." + typeName) ?? stubs.GetType(typeName);
+			if (type == null || !typeof(Component).IsAssignableFrom(type))
 				throw new ArgumentException("no component type " + typeName);
 			return type;
 		}
@@ -412,9 +413,11 @@ namespace UnityEngine
 				tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
 				tk2dTextMesh tk2dText = go.GetComponent<tk2dTextMesh>();
 				TextMesh textMesh = go.GetComponent<TextMesh>();
-				string line = (sprite != null ? " sprite=" + sprite.spriteName : "")
-					+ (tk2dText != null ? " text=" + tk2dText.shown : "")
-					+ (textMesh != null ? " text=" + textMesh.text : "");
+				tk2dSpriteAnimator animator = go.GetComponent<tk2dSpriteAnimator>();
+				string line = (sprite != null && sprite.spriteName != null ? " sprite=" + sprite.spriteName : "")
+					+ (tk2dText != null && tk2dText.shown != null ? " text=" + tk2dText.shown : "")
+					+ (textMesh != null && textMesh.text != null ? " text=" + textMesh.text : "")
+					+ (animator != null && animator.playing != null ? " clip=" + animator.playing.name : "");
 				if (line != "" || (r != null && r.enabled))
 					text.AppendLine("  " + go.name + line + (r != null ? " renderer=" + (r.enabled ? "on" : "off") : "") + " " + go.transform.position);
 			}

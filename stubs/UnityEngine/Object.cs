@@ -87,9 +87,10 @@ namespace UnityEngine
 			return GetComponent<T>() ?? AddComponent<T>();
 		}
 
+		// The newest active object of that name.
 		public static GameObject Find(string name)
 		{
-			return Engine.scene.Find(go => go.active && go.name == name);
+			return Engine.scene.FindLast(go => go.active && go.name == name);
 		}
 
 		public Component GetComponent(Type type)
