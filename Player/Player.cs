@@ -19,16 +19,25 @@ static class Player
 				continue;
 			string[] words = line.Split(new[] { ' ' }, 2);
 			try {
-				Run(words[0], words.Length > 1 ? words[1] : "");
+				Run(words[0], words.Length > 1 ? words[1].Trim() : "");
 			} catch (Exception e) {
 				Console.WriteLine("error: " + e.Message);
 			}
 		}
 	}
 
+	// The first word of rest, in quotes when it holds a space ("Main Camera"), and what follows it.
+	static string[] FirstWord(string rest)
+	{
+		if (!rest.StartsWith("\""))
+			return rest.Split(new[] { ' ' }, 2);
+		int end = rest.IndexOf('"', 1);
+		return new[] { rest.Substring(1, end - 1), rest.Substring(end + 1).Trim() };
+	}
+
 	static void Run(string command, string rest)
 	{
-		string[] words = rest.Split(new[] { ' ' }, 2);
+		string[] words = FirstWord(rest);
 		string second = words.Length > 1 ? words[1] : null;
 		switch (command) {
 		case "load":
@@ -45,7 +54,7 @@ static class Player
 			Engine.Wait(float.Parse(rest, CultureInfo.InvariantCulture));
 			break;
 		case "click":
-			Engine.Click(rest);
+			Engine.Click(words[0]);
 			break;
 		case "send":
 			string[] message = (second ?? "").Split(new[] { ' ' }, 2);
@@ -64,7 +73,7 @@ static class Player
 			Engine.Trigger(words[0], second ?? "");
 			break;
 		case "collide":
-			Engine.Collide(rest);
+			Engine.Collide(words[0]);
 			break;
 		case "swipe":
 			Engine.Swipe(rest);
