@@ -60,6 +60,11 @@ public abstract class GameTest : IDisposable
 		return Engine.Show().Split('\n').FirstOrDefault(l => l.StartsWith("  " + objectName + " "));
 	}
 
+	protected static bool Visible(string objectName)
+	{
+		return GameObject.Find(objectName).renderer.enabled;
+	}
+
 	protected static void Tap(string objectName)
 	{
 		Engine.Click(objectName);

@@ -116,7 +116,7 @@ public class MenuTests : GameTest
 		CharaSelect();
 		Assert.Contains("sprite=select2", Shown("Select2"));
 		Assert.True(GameObject.Find("Select2").collider.enabled);
-		Assert.Contains("renderer=on", Shown("Ellen"));
+		Assert.True(Visible("Ellen"));
 	}
 
 	string Result(int localMeter)

@@ -159,7 +159,7 @@ namespace UnityEngine
 			Engine.scene.Remove(this);
 			foreach (Component c in components)
 				c.destroyed = true;
-			foreach (GameObject child in Engine.scene.FindAll(go => go.transform.parent == transform))
+			foreach (GameObject child in Engine.scene.FindAll(go => ReferenceEquals(go.transform.parent, transform)))
 				child.DestroyObject();
 		}
 	}

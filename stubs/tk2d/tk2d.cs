@@ -9,8 +9,8 @@ public class tk2dBaseSprite : MonoBehaviour
 {
 	internal string spriteName;
 
-	public Color color { get; set; }
-	public Vector3 scale { get; set; }
+	public Color color = new Color(1, 1, 1, 1);
+	public Vector3 scale = new Vector3(1, 1, 1);
 
 	public bool SetSprite(string name)
 	{
