@@ -31,7 +31,7 @@ public class EndlessRunTests : GameTest
 		Tap("Shoot_Btn");
 		Engine.Trigger("Player", "life");
 		Tap("Heart_Btn");
-		Assert.True(Visible("Heart1"));
+		Assert.Contains("renderer=on", Shown("Heart1"));
 		Engine.Trigger("Collider_C", "armin");
 		Assert.False(Visible("Heart1"));
 		Engine.Wait(0.1f);
@@ -86,8 +86,8 @@ public class EndlessRunTests : GameTest
 			Tap("Shoot_Btn");
 		}
 		Assert.False(Visible("Gun[2]"));
-		Assert.True(Visible("Rrepeated_Btn"));
-		Assert.True(Visible("SpriteLogo"));
+		Assert.Contains("renderer=on", Shown("Rrepeated_Btn"));
+		Assert.Contains("renderer=on", Shown("SpriteLogo"));
 	}
 
 	[Fact]
@@ -97,7 +97,7 @@ public class EndlessRunTests : GameTest
 		Engine.Wait(2f);
 		Engine.Pause(true);
 		Assert.Equal(0, Time.timeScale);
-		Assert.True(Visible("Play_Btn"));
+		Assert.Contains("renderer=on", Shown("Play_Btn"));
 		string meter = Shown("Meter0");
 		Engine.Wait(2f);
 		Assert.Equal(meter, Shown("Meter0"));
@@ -120,7 +120,7 @@ public class EndlessRunTests : GameTest
 		Engine.Wait(0.8f);
 		Engine.Event("AniSpriteAnimator", "Punch_diverging");
 		Assert.Equal(0.1f, Time.timeScale);
-		Assert.True(Visible("Hand_R"));
+		Assert.Contains("renderer=on", Shown("Hand_R"));
 		Engine.Swipe("left");
 		Engine.Wait(0.2f);
 		Assert.Equal(1, Time.timeScale);

@@ -116,7 +116,7 @@ public class MenuTests : GameTest
 		CharaSelect();
 		Assert.Contains("sprite=select2", Shown("Select2"));
 		Assert.True(GameObject.Find("Select2").collider.enabled);
-		Assert.True(Visible("Ellen"));
+		Assert.Contains("renderer=on", Shown("Ellen"));
 	}
 
 	string Result(int localMeter)
