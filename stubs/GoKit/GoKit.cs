@@ -151,7 +151,7 @@ public class GoTween : AbstractGoTween
 		endLocal = config.localPositionRelative ? startLocal + config.endLocalPosition.GetValueOrDefault() : config.endLocalPosition.GetValueOrDefault();
 		endScale = config.scaleRelative ? startScale + config.endScale.GetValueOrDefault() : config.endScale.GetValueOrDefault();
 		Quaternion end = config.endEuler.HasValue ? Quaternion.Euler(config.endEuler.Value) : config.endRotation.GetValueOrDefault();
-		endRotation = config.rotationRelative ? startRotation * end : end;
+		endRotation = config.rotationRelative ? Quaternion.Multiply(startRotation, end) : end;
 	}
 
 	// Moves on by dt; true once the tween has ended. A destroyed target ends it without onComplete.

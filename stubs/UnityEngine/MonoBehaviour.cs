@@ -8,6 +8,14 @@ namespace UnityEngine
 	{
 		internal bool wired, awoken, started;
 
+		// A copy is a new behaviour: it gets its own Awake and Start.
+		internal override Component Copy()
+		{
+			MonoBehaviour copy = (MonoBehaviour)base.Copy();
+			copy.awoken = copy.started = false;
+			return copy;
+		}
+
 		public void Invoke(string methodName, float time)
 		{
 			Engine.Invoke(this, methodName, time);

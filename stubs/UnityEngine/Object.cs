@@ -236,7 +236,7 @@ namespace UnityEngine
 
 		public Vector3 forward
 		{
-			get { return localRotation * Vector3.forward; }
+			get { return Quaternion.Rotate(localRotation, Vector3.forward); }
 			set
 			{
 				double length = Math.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z);
