@@ -148,7 +148,7 @@ namespace UnityEngine
 				if (!c.done && Ready(c))
 					Step(c);
 			foreach (Coroutine i in invokes.ToList())
-				if (!i.done && frameCount >= i.resumeFrame && clock >= i.resumeAt) {
+				if (!i.done && Ready(i)) {
 					i.done = true;
 					Call(i.owner, (string)i.waitFor, null, false);
 				}
@@ -178,15 +178,19 @@ namespace UnityEngine
 			invokes.Add(new Coroutine { owner = owner, waitFor = methodName, resumeAt = clock + delay - 1e-6, resumeFrame = frameCount + 1 });
 		}
 
+		// Nothing resumes in the frame it yielded in; then a WWW waits for its request, a coroutine for
+		// its end, and anything else (WaitForSeconds, an invoke's delay) for its time.
 		static bool Ready(Coroutine c)
 		{
 			WWW www = c.waitFor as WWW;
 			Coroutine other = c.waitFor as Coroutine;
+			if (frameCount < c.resumeFrame)
+				return false;
 			if (www != null)
 				return www.isDone;
 			if (other != null)
 				return other.done;
-			return frameCount >= c.resumeFrame && clock >= c.resumeAt;
+			return clock >= c.resumeAt;
 		}
 
 		static void Step(Coroutine c)
