@@ -92,6 +92,13 @@ public class TeamTests : GameTest
 		Board();
 		Assert.Equal("", Crypt.GetString("partyhash"));
 		Assert.Contains("renderer=on", Shown("NotficationBord"));
+
+		Join(code);
+		Board();
+		Assert.Contains("text=Levi", Shown("rankingNameList[1]"));
+		Player(leaderPrefs, "1111", "Erwin");
+		Board();
+		Assert.Contains("text=Levi", Shown("rankingNameList[1]"));
 	}
 
 	[Fact]
@@ -154,6 +161,9 @@ public class TeamTests : GameTest
 		Environment.SetEnvironmentVariable("PLAYERPREFS", memberPrefs);
 		Board();
 		Assert.Null(Shown("rankingNameList[0]"));
+		Assert.Equal("", Crypt.GetString("partyhash"));
+		Assert.Null(Shown("DischargeBtn"));
+		Assert.Contains("renderer=on", Shown("NotficationBord"));
 	}
 
 	[Fact]

@@ -26,6 +26,7 @@ public class GameServer
 	readonly Dictionary<string, int> retries = new Dictionary<string, int>();
 	readonly List<string> accesses = new List<string>();
 	readonly List<Team> teams = new List<Team>();
+	readonly List<Team> disbanded = new List<Team>();
 	int lastInviteCode = 100000;
 
 	public GameServer(int port)
@@ -119,7 +120,7 @@ public class GameServer
 		case "regist_party.php":
 			return Party(f);
 		case "score_list_party.php":
-			return PartyList(f["hash"], Find(f["partyhash"]));
+			return PartyList(f["hash"], Find(f["partyhash"]) ?? disbanded.Find(t => t.hash == f["partyhash"]));
 		case "score_list.php":
 			return WeeklyList(f["hash"], int.Parse(f["max_meter_weekly"]));
 		case "member_check.php":
@@ -160,6 +161,7 @@ public class GameServer
 				return "joinerror3";
 			if (!team.members.Contains(f["userhash"]))
 				team.members.Add(f["userhash"]);
+			team.rejected.Remove(f["userhash"]);
 			return Settings(team);
 		}
 		team = Find(f["partyhash"]);
@@ -168,10 +170,19 @@ public class GameServer
 		if (f["mode"] == "retire")
 			team.members.Remove(f["userhash"]);
 		else if (f["mode"] == "delete_all" && team.leader == f["userhash"])
-			teams.Remove(team);
+			Disband(team);
 		else if (f["mode"] == "reject" && team.leader == f["userhash"] && team.members.Remove(f["reject_hash"]))
 			team.rejected.Add(f["reject_hash"]);
 		return "ok";
+	}
+
+	// Its members, the leader among them, read "rejected" from then on.
+	void Disband(Team team)
+	{
+		teams.Remove(team);
+		team.rejected.UnionWith(team.members);
+		team.members.Clear();
+		disbanded.Add(team);
 	}
 
 	static string Settings(Team team)
