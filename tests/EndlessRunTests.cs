@@ -13,6 +13,7 @@ public class EndlessRunTests : GameTest
 			"Player Player_Trigger", "Collider_C Collider_Trigger", "Tuto TutoHandMove", "Pause PauseBtn_Endress",
 			"Rrepeated_Btn Rrepeated_Btn");
 		Engine.Add("Main Camera", "Camara_Main", "Sound_OnOff");
+		Engine.Set("Ani_Controller", "Armin", "Player");
 	}
 
 	[Fact]
@@ -35,13 +36,45 @@ public class EndlessRunTests : GameTest
 		Engine.Trigger("Collider_C", "armin");
 		Assert.False(Visible("Heart1"));
 		Engine.Wait(0.1f);
+		// The hit closed the enemy's colliders: until the next attack opens one, no hit lands.
+		Engine.Trigger("Collider_C", "armin");
+		Engine.Wait(1.1f);
+		Assert.Equal("Play_View", Application.loadedLevelName);
+		Engine.Event("AniSpriteAnimator", "Punch_diverging");
+		Engine.Event("AniSpriteAnimator", "punch_change");
 		Engine.Trigger("Collider_C", "armin");
 		Engine.Wait(1.1f);
 		Assert.Equal("Result2", Application.loadedLevelName);
-		Assert.Equal(6, Crypt.GetInt("local_meter"));
-		Assert.Equal(6, Crypt.GetInt("max_meter_weekly"));
-		Assert.Equal(6, Crypt.GetInt("max_meter_total"));
+		Assert.Equal(7, Crypt.GetInt("local_meter"));
+		Assert.Equal(7, Crypt.GetInt("max_meter_weekly"));
+		Assert.Equal(7, Crypt.GetInt("max_meter_total"));
 		Assert.Equal(1, Crypt.GetInt("shot_count"));
+	}
+
+	// The tutorial's first punch comes at the centre; the player dodges to one side, and the jump that
+	// follows lands on the side the player is on.
+	static float JumpLandsAt(string dodge)
+	{
+		EndlessRun();
+		Engine.Wait(4.3f);
+		Engine.Event("AniSpriteAnimator", "Up_Start");
+		Engine.Wait(0.8f);
+		Engine.Event("AniSpriteAnimator", "Punch_diverging");
+		Engine.Swipe(dodge);
+		Engine.Wait(0.5f);
+		Engine.Event("AniSpriteAnimator", "punch_change");
+		Engine.Event("AniSpriteAnimator", "punch_end");
+		Engine.Wait(0.9f);
+		Engine.Event("AniSpriteAnimator", "Up_Start");
+		Engine.Wait(3f);
+		return GameObject.Find("Ani").transform.position.x;
+	}
+
+	[Fact]
+	public void TheJumpAttackLandsOnThePlayersLane()
+	{
+		Assert.Equal(-1, JumpLandsAt("left"));
+		Assert.Equal(1, JumpLandsAt("right"));
 	}
 
 	[Fact]

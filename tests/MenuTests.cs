@@ -63,7 +63,8 @@ public class MenuTests : GameTest
 	{
 		Crypt.SetInt("myClearStage", cleared);
 		Scene("Stage", "MapArea Map_Area ScreenChanges", "Armin Armin_Tap");
-		new GameObject("Stage[35]").transform.position = new Vector3(35, 350, 0);
+		for (int i = 0; i <= 36; i++)
+			Engine.Set("Stage[" + i + "]", "position", i + " " + i * 10 + " 0");
 		Engine.Wait(0.1f);
 	}
 
@@ -73,6 +74,7 @@ public class MenuTests : GameTest
 		Map(9);
 		Assert.Contains("sprite=botan", Shown("StageSprite[9]"));
 		Assert.Null(Shown("StageSprite[10]"));
+		Assert.Equal(new Vector3(9, 90, -1.1f), GameObject.Find("Armin").transform.position);
 		Assert.Equal(new Vector3(320, 1460, 0), GameObject.Find("Map").transform.position);
 		Tap("Armin");
 		Assert.True(GameObject.Find("Armin").audio != null);

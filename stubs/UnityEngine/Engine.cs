@@ -320,14 +320,21 @@ namespace UnityEngine
 			}
 		}
 
-		// An inspector value of the first component of the object that has a public field of that name.
+		// An inspector value of the first component of the object that has a public field of that name: for
+		// an object or component field, the value names the scene's object. "position" places the object.
 		public static void Set(string objectName, string field, string value)
 		{
 			GameObject go = SceneObject(objectName);
+			if (field == "position") {
+				float[] xyz = value.Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+				go.transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
+				return;
+			}
 			foreach (Component c in go.components) {
 				FieldInfo f = c.GetType().GetField(field, BindingFlags.Public | BindingFlags.Instance);
 				if (f != null) {
-					f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+					f.SetValue(c, typeof(Object).IsAssignableFrom(f.FieldType) ? WireValue(f.FieldType, value)
+						: Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 					return;
 				}
 			}
@@ -340,12 +347,18 @@ namespace UnityEngine
 				Frame();
 		}
 
-		// A tap reaches an object only while its collider, if it has one, is enabled.
-		public static void Click(string objectName)
+		// A tap, a trigger or a collision reaches an object only while its collider, if it has one, is enabled.
+		static GameObject Reachable(string objectName)
 		{
 			GameObject go = Named(objectName);
 			Collider collider = go.GetComponent<Collider>();
-			if (collider != null && !collider.enabled)
+			return collider != null && !collider.enabled ? null : go;
+		}
+
+		public static void Click(string objectName)
+		{
+			GameObject go = Reachable(objectName);
+			if (go == null)
 				return;
 			foreach (string message in new[] { "OnMouseEnter", "OnMouseDown", "OnMouseUp", "OnMouseExit" })
 				Broadcast(go, message, null, false);
@@ -386,7 +399,9 @@ namespace UnityEngine
 
 		public static void Trigger(string objectName, string tag)
 		{
-			GameObject go = Named(objectName);
+			GameObject go = Reachable(objectName);
+			if (go == null)
+				return;
 			GameObject other = new GameObject(tag);
 			other.tag = tag;
 			Broadcast(go, "OnTriggerEnter", other.AddComponent<Collider>(), true);
@@ -395,7 +410,9 @@ namespace UnityEngine
 
 		public static void Collide(string objectName)
 		{
-			Broadcast(Named(objectName), "OnCollisionEnter", new Collision(), true);
+			GameObject go = Reachable(objectName);
+			if (go != null)
+				Broadcast(go, "OnCollisionEnter", new Collision(), true);
 		}
 
 		public static void Swipe(string direction)
