@@ -54,6 +54,16 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	// Opens the level with its manager, types the text into the manager's field and presses OK.
+	protected static void TypeAndOk(string level, string manager, string text)
+	{
+		Scene(level, "Manager " + manager);
+		Engine.Wait(0.1f);
+		Engine.Type(text);
+		Engine.Wait(0.1f);
+		Engine.Send("Manager", "OnMouseOK", null);
+	}
+
 	// The object's line in `show`, or null when it shows nothing.
 	protected static string Shown(string objectName)
 	{

@@ -7,11 +7,7 @@ public class RegistrationTests : GameTest
 	static void Regist(string name)
 	{
 		Crypt.SetString("myHash", "1111");
-		Scene("Regist", "Manager RegistManager");
-		Engine.Wait(0.1f);
-		Engine.Type(name);
-		Engine.Wait(0.1f);
-		Engine.Send("Manager", "OnMouseOK", null);
+		TypeAndOk("Regist", "RegistManager", name);
 		Engine.Send("Manager", "OnMouseYes", null);
 		Engine.Wait(0.1f);
 	}
@@ -39,11 +35,7 @@ public class RegistrationTests : GameTest
 	[Fact]
 	public void NoClearsTheTypedName()
 	{
-		Scene("Regist", "Manager RegistManager");
-		Engine.Wait(0.1f);
-		Engine.Type("Eren");
-		Engine.Wait(0.1f);
-		Engine.Send("Manager", "OnMouseOK", null);
+		TypeAndOk("Regist", "RegistManager", "Eren");
 		Engine.Wait(0.1f);
 		Assert.Contains("  label: Eren", Engine.Show());
 		Engine.Send("Manager", "OnMouseNo", null);

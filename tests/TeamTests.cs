@@ -17,22 +17,14 @@ public class TeamTests : GameTest
 
 	static void Create(string teamName)
 	{
-		Scene("Regist_Party", "Manager RegistPartyManager");
-		Engine.Wait(0.1f);
-		Engine.Type(teamName);
-		Engine.Wait(0.1f);
-		Engine.Send("Manager", "OnMouseOK", null);
+		TypeAndOk("Regist_Party", "RegistPartyManager", teamName);
 		Engine.Send("Manager", "OnMouseYes", null);
 		Engine.Wait(0.1f);
 	}
 
 	static void Join(string code)
 	{
-		Scene("Regist_Party", "Manager RegistPartyCode");
-		Engine.Wait(0.1f);
-		Engine.Type(code);
-		Engine.Wait(0.1f);
-		Engine.Send("Manager", "OnMouseOK", null);
+		TypeAndOk("Regist_Party", "RegistPartyCode", code);
 		Engine.Wait(0.1f);
 	}
 
