@@ -317,8 +317,7 @@ private bool Item_flg = true;
 
 	// Use this for initialization	
 	void Start (){
-		// The tutorial runs while the stored best is at most 50. At exactly 50 the tutorial flags
-		// are set and Tuto is also destroyed.
+		// The tutorial runs while the stored best is at most 50. Above 50 Tuto is destroyed.
 		MaxMeter = Crypt.GetInt("local_meter", 0);
 		
 		if(MaxMeter<=50){
@@ -337,7 +336,7 @@ private bool Item_flg = true;
 		Flash.FlashAnimator.AnimationEventTriggered = FlashAnimationEvent;//アニメイベント
 		Start_Animation();//始まり
 		
-		if(MaxMeter>=50){
+		if(MaxMeter>50){
 			Destroy(GameObject.Find("Tuto"));
 		}
 	}
@@ -2248,8 +2247,8 @@ if( armin_pos.x < 1.25 && armin_pos.x >-1.25){
 			base.audio.clip = sound_attack;
 			base.audio.Play();
 			yield return new WaitForSeconds (0.1f);
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg==true){
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -2263,14 +2262,12 @@ if( armin_pos.x < 1.25 && armin_pos.x >-1.25){
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			
 			yield return new WaitForSeconds (0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg==true){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds (0.1f);
-			if(Collider_Flg==true){
-				Collider_L_Bottom.collider.enabled = false;
-			}
+			Collider_L_Bottom.collider.enabled = false;
 			// Ani_Human_Back is put on the side opposite the entry, then tweened to the centre
 			// below.
 			Ani_Human_Back.transform.position = new Vector3(-5,0,0);
@@ -2282,8 +2279,8 @@ if( armin_pos.x < 1.25 && armin_pos.x >-1.25){
 			base.audio.clip = sound_attack;
 			base.audio.Play();
 			yield return new WaitForSeconds (0.1f);
+			Collider_L_Bottom.collider.enabled = false;
 			if(Collider_Flg==true){
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -2297,14 +2294,12 @@ if( armin_pos.x < 1.25 && armin_pos.x >-1.25){
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			
 			yield return new WaitForSeconds (0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg==true){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds (0.1f);
-			if(Collider_Flg==true){
-				Collider_R_Bottom.collider.enabled = false;
-			}
+			Collider_R_Bottom.collider.enabled = false;
 			Ani_Human_Back.transform.position = new Vector3(5,0,0);
 		}
 		yield return new WaitForSeconds (1.0f);
