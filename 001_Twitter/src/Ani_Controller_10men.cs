@@ -239,10 +239,9 @@ public class Ani_Controller_10men : MonoBehaviour {
 		if (Clear_flg == false) {
 
 			if (Support == false) {
-				// New normal attacks are only picked while AnimeUp is 0. At any higher value the
-				// array stays empty, and the following attack_next sees Count 0 and calls
-				// ani_attack again on the same frame.
-				if (this.AnimeUp == 0) {
+				// New normal attacks are picked at every speed level. AnimeUp only shortens the
+				// step timings, so the array is never left empty here.
+				if (this.AnimeUp >= 0) {
 			        attack_number_first = UnityEngine.Random.Range (0, this.attacks0.Length);
 						// Rerolls until the pick differs from the previous one, so the same
 						// sequence never repeats back to back. This needs attacks0 to keep at
