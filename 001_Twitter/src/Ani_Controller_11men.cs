@@ -254,8 +254,8 @@ public class Ani_Controller_11men : MonoBehaviour
 			
 			if (this.Clear_flg == false) {
 				if (this.Support == false) {
-					// Only level 0 fills the list with a normal pattern.
-					if (AnimeUp == 0) {//フラッシュ対策
+					// Every level fills the list with a normal pattern; the level only changes timings.
+					if (AnimeUp >= 0) {//フラッシュ対策
 						attack_number_first = UnityEngine.Random.Range (0, attacks0.Length);
 
 						// Rerolls until the pattern differs from the previous one. attacks0 has 5
