@@ -239,7 +239,7 @@ public class Ani_Controller_12men : MonoBehaviour {
 			{
 				if (!Support)
 				{
-					if (AnimeUp == 0)
+					if (AnimeUp >= 0)
 					{
 						attack_number_first = Random.Range (0, attacks0.Length);
 				
