@@ -158,8 +158,9 @@ private string [][] attacks_clear =	new string[][]{
 	//=============attack==================
 	void ani_attack(){ //anim_start
 		if (!GameOver) {
+			bool starts_itself = Clear_flg || Support;
 			attack_setup();
-			attack_next();
+			if(!starts_itself){attack_next();}
 		}
 		
 	}
@@ -173,9 +174,9 @@ private string [][] attacks_clear =	new string[][]{
 			// random attacks0 row is chosen.
 			if(!Clear_flg){
 				if(!Support){
-					// When AnimeUp is above zero nothing is added, so the list stays empty and
-					// attack_next at once finds the end and calls ani_attack again.
-					if(AnimeUp==0){
+					// Every AnimeUp level uses an attacks0 row, so the list is never left empty
+					// here; AnimeUp changes only the speed.
+					if(attacks0.Length>0){
 						string[]attacks = attacks0[	Random.Range(0, attacks0.Length)];
 						foreach(string val in attacks){attack_set_array.Add(val);}
 					}
@@ -184,11 +185,11 @@ private string [][] attacks_clear =	new string[][]{
 					Support_Anime = true;
 					// Foward_Support_Anime selects the row and must stay within 0..3 here and 0..4
 					// for attacks_clear; Down sets 0 or 3, Charged_End sets 2 and Stay sets 4, so
-					// a revive right after Stay would index past attacks_no.
-					string[]attacks =attacks_no[Foward_Support_Anime];
+					// a revive right after Stay uses the last attacks_no row.
+					string[]attacks =attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
 					foreach(string val in attacks){attack_set_array.Add(val);}
-					// attack_setup starts the new script itself, so attack_next is called again
-					// after it returns from here; the second call runs the next entry too.
+					// attack_setup starts the new script itself, so its caller must not call
+					// attack_next again after it returns from here.
 					attack_next();
 				}
 			}else{

@@ -1,4 +1,4 @@
-// Stand-in for Unity 4's value types (UnityEngine.dll): Vector3, Vector2, Quaternion, Color, Rect, Bounds.
+// Stand-in for Unity 4's value types (UnityEngine.dll): Vector3, Vector2, Quaternion, Color, Rect, Bounds, and Mathf.
 using System;
 
 namespace UnityEngine
@@ -122,5 +122,10 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 min, max;
+	}
+
+	public static class Mathf
+	{
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 }
