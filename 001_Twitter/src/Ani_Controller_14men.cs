@@ -168,9 +168,9 @@ public class Ani_Controller_14men : MonoBehaviour {
 			
 			if( !Clear_flg ){
 				if( !Support ){
-					// When AnimeUp is above 0 nothing is queued, so attack_next finds an empty
-					// list at once and calls ani_attack again within the same call.
-					if( AnimeUp == 0 ){
+					// attacks0 is queued at every AnimeUp level. AnimeUp changes only the speed
+					// used in Up.
+					if( AnimeUp >= 0 ){
 						string[] attacks;
 						attacks = attacks0[Random.Range(0,attacks0.Length)];
 						foreach (string attack in attacks){
@@ -186,9 +186,9 @@ public class Ani_Controller_14men : MonoBehaviour {
 					
 					string[] attacks;
 					// Foward_Support_Anime picks the row, so it must stay between 0 and 3 here.
-					// Stay sets it to 4, which has a row only in attacks_clear. A support phase
-					// that starts right after a Stay would index past attacks_no.
-					attacks = attacks_no[Foward_Support_Anime];
+					// Stay sets it to 4, which has a row only in attacks_clear, so it is capped at
+					// the last row of attacks_no.
+					attacks = attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
 					foreach (string attack in attacks){
 						attack_set_array.Add(attack);
 					}
