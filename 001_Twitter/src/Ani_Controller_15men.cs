@@ -279,9 +279,9 @@ public class Ani_Controller_15men : MonoBehaviour {
 		now_attack_point = 0;
 		if (!Clear_flg) {
 			if (!Support) {
-				// With AnimeUp above zero nothing is added here, so attack_next finds an empty
-				// list and at once calls ani_attack again, with no wait in between.
-				if (AnimeUp == 0) {
+				// Every speed level draws from the same table, so attack_next always finds steps
+				// to run here.
+				{
 					//攻撃のタイプをランダムで
 					attack_number_first = Random.Range (0, attacks0.Length);
 
