@@ -298,7 +298,7 @@ public class Ani_Controller_16men : MonoBehaviour
 			{
 				if(!Support)
 				{
-					if(AnimeUp == 0)
+					if(AnimeUp >= 0)
 					{
                         // Random.Range with ints excludes the maximum, so this gives 0 to 8. The
                         // loop rerolls until the result differs from the previous pick.
