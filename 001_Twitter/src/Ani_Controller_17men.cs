@@ -235,7 +235,7 @@ public class Ani_Controller_17men : MonoBehaviour {
 				if(Support == false){
 					
 						//最後のanimeUp以外は0 
-						if(AnimeUp == 0){
+						if(AnimeUp >= 0){
 							//アニメパターンをランダムに決める
 							
 							//最初の同じnumberは弾く。
