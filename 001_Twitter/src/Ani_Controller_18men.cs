@@ -259,8 +259,8 @@ public class Ani_Controller_18men : MonoBehaviour
 			
 			if(!Clear_flg){
 				if(!Support){
-					// A new normal sequence is chosen only while AnimeUp is 0.
-					if(AnimeUp == 0){
+					// A new normal sequence is chosen at every AnimeUp level, from 0 to 4.
+					if(AnimeUp >= 0){
 						attack_number_first = Random.Range (0, attacks0.Length);
 						// Rerolls until the pick differs from the previous sequence, so the same
 						// sequence never plays twice in a row. This needs attacks0 to hold at
