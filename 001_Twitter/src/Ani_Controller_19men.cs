@@ -168,7 +168,7 @@ public class Ani_Controller_19men : MonoBehaviour {
 			//クリアしたら
 			if(!Clear_flg){ //クリアフラグが立ってなければ
 				if(!Support){ //「おねがいだー」中じゃなければ
-					if(AnimeUp == 0){ //レベル０（男戦）だったら
+					if(AnimeUp >= 0){ //目線数に関わらず（男戦）同じ攻撃を使う
 						string[] set = attacks0[UnityEngine.Random.Range(0, attacks0.Length)];
 						foreach(string name9 in set)
 						{
@@ -182,7 +182,7 @@ public class Ani_Controller_19men : MonoBehaviour {
 					// Foward_Support_Anime is set by the last step that ran (0 after rise or
 					// punch, 3 after retreat, 4 after a wait). It indexes these tables, so it must
 					// stay within their length.
-					string[] set = attacks_no[Foward_Support_Anime];
+					string[] set = attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
 					foreach(string name9 in set)
 					{
 						attack_set_array.Add(name9);
