@@ -168,8 +168,9 @@ public class Ani_Controller_1men : MonoBehaviour
 	}
 	void ani_attack () {
 		if(!GameOver){
+		bool pending = Support || Clear_flg;
 		attack_setup ();
-		attack_next ();}
+		if (!pending) attack_next ();}
 	}
 	private void attack_setup () {
 		if(!GameOver){
@@ -178,7 +179,7 @@ public class Ani_Controller_1men : MonoBehaviour
 		if (!Clear_flg) {
 		//support 
 			if (!Support) {
-				if (AnimeUp == 0) {
+				if (AnimeUp >= 0) {
 					string[] attack_set = attacks0 [Random.Range (0, attacks0.Length)];
 					
 					foreach (string attack in attack_set) {
