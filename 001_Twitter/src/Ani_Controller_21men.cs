@@ -240,8 +240,8 @@ public class Ani_Controller_21men : MonoBehaviour {
                 if (Support == false)
                 {
 
-                    // Attacks are only queued while AnimeUp is 0.
-                    if (AnimeUp == 0)
+                    // Attacks are queued at every AnimeUp level; the level only changes timing.
+                    if (AnimeUp >= 0)
                     {
                         // Random.Range with ints excludes the upper bound, so this picks 0..7. The
                         // loop rerolls until the pick differs from the previous one, so the same
