@@ -275,9 +275,9 @@ void Start () {
 		if(Clear_flg == false){
 		if(Support == false){
 			
-			// A new sequence is only queued while AnimeUp is 0. At any higher level the queue is
-			// left empty, and attack_next immediately calls ani_attack again.
-			if(AnimeUp == 0){
+			// A new sequence is queued at every AnimeUp level. The level only changes the timing of
+			// its steps.
+			if(AnimeUp >= 0){
 				attack_number_first = Random.Range(0, attacks0.Length);
 				//攻撃法を決める
 				while(attack_number_first == attack_number_second){
