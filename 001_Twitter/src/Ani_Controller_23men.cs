@@ -235,10 +235,9 @@ public class Ani_Controller_23men : MonoBehaviour
             {
                 if(!Support)
                 {
-                    // Sequences are only rolled while AnimeUp is 0. With AnimeUp above 0 the list
-                    // stays empty, and attack_next then sees 0 == Count and calls ani_attack again
-                    // straight away.
-                    if ( AnimeUp == 0)
+                    // Sequences are rolled from attacks0 at every AnimeUp level, so the list is
+                    // never left empty here.
+                    if ( AnimeUp >= 0)
                     {
                         attack_number_first = Random.Range(0, attacks0.Length);
                         // This rerolls until the pick differs from the previous sequence, so the
