@@ -263,7 +263,7 @@ public class Ani_Controller_24men : MonoBehaviour {
 				// ends.
 				if (!Support) {
 
-					if(AnimeUp == 0) {
+					if(AnimeUp >= 0) {
 
 						attack_number_first = UnityEngine.Random.Range(0, attacks0.Length);
 						
