@@ -233,8 +233,9 @@ public class Ani_Controller_25men : MonoBehaviour
     void ani_attack()
     {
         if (!GameOver) {
+            bool stepped = Clear_flg || Support;
             attack_setup();
-            attack_next();
+            if (!stepped) attack_next();
         }
     }
 
@@ -248,10 +249,9 @@ public class Ani_Controller_25men : MonoBehaviour
             // cycle.
             if (Clear_flg == false) {//クリアフラグが立っていなければ
                 if (Support == false) {
-                    // When AnimeUp is above 0, nothing is queued. attack_next then finds Count ==
-                    // 0 and calls ani_attack again.
-                    if (AnimeUp == 0)
-                    {//アニメアップ状態が0であれば
+                    // The cycle is queued at every AnimeUp; the speed only changes the timings.
+                    if (AnimeUp >= 0)
+                    {//アニメアップ状態に関わらず
                      //すぐやる攻撃を作る配列からランダムでとってきて攻撃処理フラグに入れる
                         string[] shuffled_action_array = attacks0[Random.Range(0, attacks0.Length)]; 
                         foreach (string act in shuffled_action_array)
