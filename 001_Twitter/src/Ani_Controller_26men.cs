@@ -356,10 +356,9 @@ public class Ani_Controller_26men : MonoBehaviour
 			{
 				if(!Support)
 				{
-					// When AnimeUp is above zero and no support or clear phase is pending, nothing
-					// is added and the list stays empty. attack_next then sees 0 == Count and
-					// calls ani_attack straight away, with no delay between the calls.
-					if(AnimeUp == 0)
+					// When no support or clear phase is pending, the list is filled at every speed
+					// level, so attack_next always has a step to run before it calls ani_attack again.
+					if(AnimeUp >= 0)
 					{
 						//UîñàÌ³¹éè_ðæ¾
 						string[] res0 = attacks0[Random.Range(0, attacks0.Length)];
