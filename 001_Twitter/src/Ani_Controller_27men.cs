@@ -285,7 +285,7 @@ public class Ani_Controller_27men : MonoBehaviour {
 			
 			if (!Clear_flg) {
 				if (!Support) {
-					if (AnimeUp == 0) {
+					if (AnimeUp >= 0) {
 						// Random.Range with integers excludes the upper bound, so every row of
 						// attacks0 can be picked. The reroll below needs at least two rows, or it
 						// never ends.
