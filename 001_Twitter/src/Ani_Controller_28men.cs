@@ -278,7 +278,7 @@ public class Ani_Controller_28men : MonoBehaviour
 						if (Clear_flg == false) {
 								//雑魚描写
 								if (Support == false) {
-										if (AnimeUp == 0) {
+										if (AnimeUp >= 0) {
 												attack_number_first = Random.Range(0, attacks0.Length);
 												// This loop keeps the same sequence from being drawn
 												// twice in a row. It ends only because attacks0
