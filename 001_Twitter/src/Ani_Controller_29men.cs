@@ -149,8 +149,8 @@ public class Ani_Controller_29men : MonoBehaviour {
 
         if (!Clear_flg) {
         if (!Support) {
-            // A normal sequence is only queued while AnimeUp is 0.
-            if (AnimeUp == 0) {
+            // A normal sequence is queued at every AnimeUp level.
+            if (AnimeUp >= 0) {
                 // Draws a sequence index that differs from the previous draw. attack_number_second
                 // starts at 0, so index 0 is never chosen for the very first round. With a
                 // single-entry table this loop would never end.
