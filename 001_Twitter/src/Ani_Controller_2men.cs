@@ -166,8 +166,9 @@ public class Ani_Controller_2men : MonoBehaviour {
     }
     private void ani_attack(){
         if (!this.GameOver){
+        bool started = Support || Clear_flg;
         attack_setup();
-        attack_next();
+        if (!started) attack_next();
         }
     }
 
@@ -180,9 +181,7 @@ public class Ani_Controller_2men : MonoBehaviour {
         if (!Clear_flg) {
             if (!Support)
             {
-                // With AnimeUp above zero no steps are added, so attack_next finds an empty list
-                // and at once starts ani_attack again.
-                if (AnimeUp == 0)
+                // Every speed level uses the same steps; AnimeUp only changes their timing.
                 {
                     string[] nexts = attacks0[Random.Range(0, attacks0.Length)];
                     foreach (string next in nexts)
@@ -196,16 +195,14 @@ public class Ani_Controller_2men : MonoBehaviour {
                 Support = false;
                 Support_Anime = true;
                 // Foward_Support_Anime indexes attacks_no, which has four rows (0 to 3); Stay sets
-                // it to 4, so a support sequence started right after a Stay runs off the end of
-                // this table.
-                string[] nexts = attacks_no[Foward_Support_Anime];
+                // it to 4, which is held to the last row of this table.
+                string[] nexts = attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
                 foreach (string next in nexts)
                 {
                     attack_set_array.Add(next);
                 }
-                // attack_next is called here and again by ani_attack after setup returns, so a
-                // support sequence starts its first step twice and advances now_attack_point by
-                // two.
+                // attack_next is called here to start the first step; ani_attack skips its own
+                // call when a support sequence was pending.
                 attack_next();
             }
         }
@@ -220,8 +217,7 @@ public class Ani_Controller_2men : MonoBehaviour {
             {
                 attack_set_array.Add(next);
             }
-            // The same double start applies to the clear sequence: this call and the one in
-            // ani_attack both run a step.
+            // The clear sequence is likewise started only by this call.
             attack_next();
         }
         }
