@@ -282,7 +282,7 @@ public class Ani_Controller_30men : MonoBehaviour {
 			
 			if (Clear_flg == false) {
 				if (Support == false) {
-					if (AnimeUp == 0) {
+					if (AnimeUp >= 0) {
 						// The loop rerolls until the pick differs from the last pattern, so the
 						// same pattern never runs twice in a row. The loop ends because there are
 						// nine patterns. attack_number_second starts at 0, so the very first pick
