@@ -200,8 +200,12 @@ public class Ani_Controller_31men : MonoBehaviour
     {
         if (!GameOver)
         {
+            bool startsItself = Support || Clear_flg;
             attack_setup();
-            attack_next();
+            if (!startsItself)
+            {
+                attack_next();
+            }
         }
     }
 
@@ -214,11 +218,11 @@ public class Ani_Controller_31men : MonoBehaviour
 
             if (!Clear_flg)
             {
-                // With AnimeUp above 0 and no support or clear phase, nothing is queued. The count
-                // then stays 0, and attack_next loops straight back into ani_attack.
+                // The normal cycle is queued at every speed level, so the list is never empty
+                // here.
                 if (!Support)
                 {
-                    if (AnimeUp == 0)
+                    if (AnimeUp >= 0)
                     {
                         var attackSeeds = attacks0[Random.Range(0, attacks0.Length)];
                         foreach (string attackTag in attackSeeds)
@@ -238,8 +242,8 @@ public class Ani_Controller_31men : MonoBehaviour
                     {
                         attack_set_array.Add(attackTag);
                     }
-                    // This starts the sequence itself and returns. ani_attack's own attack_next
-                    // therefore runs a second time on the same list.
+                    // This starts the sequence itself and returns, so ani_attack does not call
+                    // attack_next again for this list.
                     attack_next();
                     return;
                 }
