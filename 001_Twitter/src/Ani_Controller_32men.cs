@@ -231,9 +231,8 @@ public class Ani_Controller_32men : MonoBehaviour {
 			
 			if(!Clear_flg){
 				if(!Support){
-				// When AnimeUp is above 0, no steps are added. The array stays empty and
-				// attack_next finds count == point at once, so it starts setup again immediately.
-				if(AnimeUp == 0){
+				// Steps are added at every speed level, so attack_next always has a step to run.
+				if(AnimeUp >= 0){
 				
 					string[] attack0 = attacks0[Random.Range(0, attacks0.Length)] ;
 					foreach(string f in attack0) {
