@@ -251,7 +251,9 @@ public class Ani_Controller_33men : MonoBehaviour {
 	void ani_attack(){
 		if(!GameOver){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) {
+				attack_next();
+			}
 		}
 	}
 
@@ -267,9 +269,9 @@ public class Ani_Controller_33men : MonoBehaviour {
 			now_attack_point = 0;
 			if (!Clear_flg) {
 				if (!Support) {
-					// A normal attack is picked only while AnimeUp is 0. At any other speed level
-					// the queue stays empty, and attack_next immediately calls ani_attack again.
-					if (AnimeUp == 0) {
+					// A normal attack is picked at every speed level; AnimeUp only changes the
+					// timing of the steps.
+					if (AnimeUp >= 0) {
 							// Redraws until the row differs from the previous one. Both start at
 							// 0, so the very first pick is never row 0.
 							attack_number_first = Random.Range (0, attacks0.Length);
@@ -294,8 +296,7 @@ public class Ani_Controller_33men : MonoBehaviour {
 						attack_set_array.Add (attack_data);
 					}
 					// The support and clear branches start their own first step. ani_attack calls
-					// attack_next as well, so after that call one more step runs from the same
-					// queue.
+					// attack_next only when no step has started yet.
 					attack_next ();
 					return;
 				}
