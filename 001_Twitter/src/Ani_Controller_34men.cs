@@ -258,7 +258,7 @@ public class Ani_Controller_34men : MonoBehaviour {
 			now_attack_point = 0;
 			if(!Clear_flg){
 				if(!Support){
-					if(AnimeUp==0){
+					if(AnimeUp>=0){
 						attack_number_first	= UnityEngine.Random.Range( 0, attacks0.Length);
 						// The new index is re-rolled until it differs from the previous set, so
 						// the same set never plays twice in a row. This needs attacks0 to keep at
