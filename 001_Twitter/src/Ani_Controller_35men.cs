@@ -266,7 +266,7 @@ public class Ani_Controller_35men : MonoBehaviour {
 			{//クリアフラグが立っていなかったら、攻撃をする
 				if(Support == false)
 				{//サポートが入っていなかったら、攻撃さする
-					if(AnimeUp==0)
+					if(AnimeUp>=0)
 					{
 						// Draws a row different from the one used last. attack_number_second
 						// starts at 0, so row 0 cannot be picked on the very first round. With 12
