@@ -267,8 +267,8 @@ public class Ani_Controller_36men : MonoBehaviour {
 			now_attack_point = 0;
 			if(!Clear_flg){
 				if(!Support){
-						// A normal sequence is picked only at AnimeUp 0.
-						if(AnimeUp==0){
+						// A normal sequence is picked from attacks0 at every speed.
+						if(AnimeUp>=0){
 							attack_number_first=Random.Range(0,attacks0.Length);
 							while(attack_number_first==attack_number_second){
 								attack_number_first=Random.Range(0,attacks0.Length);
