@@ -209,8 +209,8 @@ public class Ani_Controller_3men : MonoBehaviour
             {
                 if (!Support)
                 {
-                    // Only AnimeUp 0 loads an attack. Any other level leaves the list empty.
-                    if (AnimeUp == 0)
+                    // Every AnimeUp level loads an attack from attacks0.
+                    if (AnimeUp >= 0)
                     {
                         string[] attack_dates = attacks0[Random.Range(0, attacks0.Length)];
                         foreach (string date in attack_dates)
@@ -225,8 +225,8 @@ public class Ani_Controller_3men : MonoBehaviour
                     Support_Anime = true;
                     // Foward_Support_Anime selects the row. Up and Down set it to 0 or 3,
                     // Boomeran_Rotation sets it to 2 and Stay sets it to 4. attacks_no has rows 0
-                    // to 3 and attacks_clear has rows 0 to 4.
-                    string[] attack_dates = attacks_no[Foward_Support_Anime];
+                    // to 3, so Stay's 4 takes its last row; attacks_clear has rows 0 to 4.
+                    string[] attack_dates = attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
                     foreach (string date in attack_dates)
                     {
                         attack_set_array.Add(date);
