@@ -88,7 +88,7 @@ public class Ani_Controller_4men : MonoBehaviour
 	/// Records where the last step left the boss, and indexes attacks_no and attacks_clear. The
 	/// code sets 0 after Up, Down10 or punch_end, 1 after a jump landing or Jump_Down10, 2 after
 	/// Jump_Down15 or a boomerang, 3 after Down15 or Punch_Down, and 4 after any Stay. Index 4
-	/// exists only in attacks_clear.
+	/// exists only in attacks_clear; attacks_no takes row 2 for it.
 	/// </summary>
 	public int Foward_Support_Anime = 0;
 	public int shotbtn_cnt = 0;
@@ -208,7 +208,7 @@ public class Ani_Controller_4men : MonoBehaviour
 
 			if (!Clear_flg) {
 				if (!Support) {
-					if (AnimeUp == 0) {
+					if (AnimeUp >= 0) {
 						attack_number_first = Random.Range (0, attacks0.Length);
 						// Re-rolls until the pick differs from the previous attack, so the same
 						// attack never runs twice in a row. With three entries this always ends.
@@ -229,7 +229,7 @@ public class Ani_Controller_4men : MonoBehaviour
 					// again while it is true.
 					Support = false;
 					Support_Anime = true;
-					string[] atacks = attacks_no [Foward_Support_Anime];
+					string[] atacks = attacks_no [Foward_Support_Anime == 4 ? 2 : Foward_Support_Anime];
 					foreach (string s in atacks) {
 						attack_set_array.Add (s);
 					}
@@ -406,7 +406,7 @@ public class Ani_Controller_4men : MonoBehaviour
 				ani.AniSpriteAnimator.Play ("Run5");
 			}
 			wait (wait_num, () => {
-				// Sets 4, which attacks_clear can index but attacks_no (four entries) cannot.
+				// Sets 4, which attacks_clear indexes and attacks_no reads as row 2.
 				Foward_Support_Anime = 4;
 				attack_next();
 			});
