@@ -77,6 +77,7 @@ public class Ani_Controller_5men : MonoBehaviour {
 		new string[]{"Down_Support", "Stay_wait5f"},
 		new string[]{"Jump_Down_Support", "Stay_wait5f"},
 		new string[]{"Stay_wait5f"},
+		new string[]{"Stay_wait5f_Down"},
 		new string[]{"Stay_wait5f_Down"}
 	};
 
