@@ -195,9 +195,8 @@ public class Ani_Controller_6men : MonoBehaviour
 	/// <summary>
 	/// Rebuilds the queue from index 0. Clear takes priority over support. In both of those
 	/// branches the flag is consumed, and the matching *_Anime flag marks that attack_next should
-	/// hand off once this short queue has finished. Foward_Support_Anime picks the row, so its
-	/// value must stay inside the table being indexed: 0 to 3 for attacks_no, 0 to 4 for
-	/// attacks_clear.
+	/// hand off once this short queue has finished. Foward_Support_Anime picks the row: 0 to 4
+	/// for attacks_clear, and for attacks_no any value above 3 uses its last row.
 	/// </summary>
 	private void attack_setup()
 	{
@@ -208,9 +207,9 @@ public class Ani_Controller_6men : MonoBehaviour
 			if(!Clear_flg) {
 				// 支援なしの移動
 				if(!Support){
-					// A normal pattern is queued only while AnimeUp is 0. At any higher speed the
-					// queue stays empty, and attack_next sees Count 0 as already finished.
-					if(AnimeUp == 0){
+					// A normal pattern is queued at every speed level. PunchStart shortens its
+					// timing as AnimeUp rises.
+					{
 						string[] attacks = attacks0[Random.Range(0, attacks0.Length)];
 						
 						foreach (string attack in attacks) {			// キャラクターの行動を登録
@@ -223,7 +222,7 @@ public class Ani_Controller_6men : MonoBehaviour
 					Support_Anime = true;	//支援アニメスタート
 
 					// 支援がきた場合のアニメーション
-					string[] attacks = attacks_no[Foward_Support_Anime];
+					string[] attacks = attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
 					
 					foreach (string attack in attacks) {			// キャラクターの行動を登録
 						attack_set_array.Add(attack);
