@@ -271,10 +271,9 @@ public class Ani_Controller_8men : MonoBehaviour
 			{
 				if (!Support)
 				{
-					// With AnimeUp above 0 and no support or clear pending, nothing is added and
-					// the list stays empty; attack_next then finds count 0 and calls ani_attack
-					// again at once.
-					if (AnimeUp == 0)
+					// With no support or clear pending, a random attack is added at every AnimeUp
+					// level, so attack_next never finds the list empty here.
+					if (AnimeUp >= 0)
 					{
 						attack_number_first = Random.Range(0, attacks0.Length);
 						// Re-rolls so the same attack is never picked twice in a row; this relies
@@ -295,7 +294,7 @@ public class Ani_Controller_8men : MonoBehaviour
 				{
 					Support = false;
 					Support_Anime = true;
-					string[] array2 = attacks_no[Foward_Support_Anime];
+					string[] array2 = attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
 					foreach (string value2 in array2)
 					{
 						attack_set_array.Add(value2);
