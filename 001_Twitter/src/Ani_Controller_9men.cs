@@ -246,9 +246,8 @@ public class Ani_Controller_9men : MonoBehaviour {
 			now_attack_point = 0;		// 攻撃位置の戻し
 			if (!Clear_flg) {
 				if (!Support) {	// クリアでないとき
-					// When AnimeUp is not 0 on this path, the list stays empty. attack_next then
-					// sees 0 == Count and builds a new attack at once.
-					if (AnimeUp == 0) {	
+					// A new random attack is built on this path for every AnimeUp value.
+					{
 
 
 						// 2回同じのが続かない用処理
