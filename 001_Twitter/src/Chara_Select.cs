@@ -143,6 +143,13 @@ public class Chara_Select : MonoBehaviour {
 		{
 			BreakUpBtn.transform.renderer.enabled = true;
 			BreakUpBtn.transform.collider.enabled = true;
+			for(int i=0;i<=del_btncnt;i++)
+			{
+				if(i != leader)
+				{
+					RankingDelBtn[i].transform.collider.enabled = true;
+				}
+			}
 		}else{
 			DischargeBtn.transform.renderer.enabled = true;
 			DischargeBtn.transform.collider.enabled = true;
@@ -290,6 +297,8 @@ public class Chara_Select : MonoBehaviour {
 	private void QAClose() //よくある質問の×を押したら
 	{
 		QA_Bord.transform.renderer.enabled = false;
+		QACnt = 1;
+		QA_Bord_Sprite.SetSprite("endress_tai_q_a" + QACnt);
 		NotficationBord.transform.renderer.enabled = true;	//メッセージのやつを表示
 		
 		for(int i=0;i<=2;i++)	//すすむと戻るを非表示
