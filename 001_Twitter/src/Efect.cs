@@ -253,6 +253,7 @@ public class Efect : MonoBehaviour
             aTime += Time.deltaTime / 1.5f;
             if(sprite.color.a <= 0.2f){
                 sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,aTime / sec);
+                yield return 0;
             }
             else {
                yield return 0; 
