@@ -56,6 +56,7 @@ public class Helper_Manager : MonoBehaviour {
 	
 	private Cutin_Helper cutin_helper;
 	public Vector3 cutin_helper_pos;
+	private int cutin_helper_spriteId;
 
 	
 	public AudioClip kiru_sound1;
@@ -144,6 +145,7 @@ public class Helper_Manager : MonoBehaviour {
 		cutin_efect_pos5 	=   cutin_efect5.transform.position;
 		cutin_back_pos 	=   cutin_back.transform.position;
 		cutin_helper_pos 	=   cutin_helper.transform.position;
+		cutin_helper_spriteId = cutin_helper.GetComponent<tk2dSprite>().spriteId;
 	}
 	
 	
@@ -438,6 +440,7 @@ public class Helper_Manager : MonoBehaviour {
 		cutin_back.transform.rotation = Quaternion.Euler(0,0,40);
 		cutin_helper.transform.position = cutin_helper_pos;
 		cutin_helper.transform.rotation = Quaternion.Euler(0,0,0);
+		cutin_helper.GetComponent<tk2dSprite>().SetSprite(cutin_helper_spriteId);
 		Ani_Controller.SendMessage("FeverEnd_Animation");
 		
 		// Recovery returns after one frame; it is a coroutine only so it can be started with

@@ -17,6 +17,24 @@ public class tk2dBaseSprite : MonoBehaviour
 		spriteName = name;
 		return true;
 	}
+
+	// The collection's sprites are not here, so each name gets its id when it is first asked for.
+	static readonly List<string> spriteNames = new List<string>();
+
+	public int spriteId
+	{
+		get
+		{
+			if (!spriteNames.Contains(spriteName))
+				spriteNames.Add(spriteName);
+			return spriteNames.IndexOf(spriteName);
+		}
+	}
+
+	public bool SetSprite(int id)
+	{
+		return SetSprite(spriteNames[id]);
+	}
 }
 
 public class tk2dSprite : tk2dBaseSprite
