@@ -71,6 +71,7 @@ public class Helper_Manager_Endress : MonoBehaviour {
 	public Vector3 cutin_back_pos;
 	
 	public Vector3 cutin_helper_pos;
+	private int cutin_helper_sprite_id;
 
 	public AudioClip kiru_sound1;
 	public AudioClip kiru_sound2;
@@ -174,6 +175,7 @@ public class Helper_Manager_Endress : MonoBehaviour {
 		cutin_back_pos = cutin_back.transform.position;
 		
 		cutin_helper_pos = cutin_helper.transform.position;
+		cutin_helper_sprite_id = this.cutin_helper.CutinHelperSprite.spriteId;
 	}
 
 	/// <summary>
@@ -459,6 +461,7 @@ public class Helper_Manager_Endress : MonoBehaviour {
 	/// this step plays.
 	/// </summary>
 	IEnumerator Cutin_Animation(int Rrepeated_cnt){
+		this.cutin_helper.CutinHelperSprite.SetSprite(cutin_helper_sprite_id);
 		cutin_back.renderer.enabled = true;
 		Go.to(cutin_back.transform , 0.1f , new GoTweenConfig().scale(new Vector3(1f,1f,1f),false));
 		yield return new WaitForSeconds(0.1f);
