@@ -108,6 +108,7 @@ public class Meter : MonoBehaviour {
 			if (anime_cnt ==0 && speed_i == 100.0f){
 				Send();
 				speed_f = 0.0f;
+				speed_i = 0;
 				anime_cnt ++;
 				}
 			if (anime_cnt <4 && speed_i == 100.0f)
