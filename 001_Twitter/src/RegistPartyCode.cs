@@ -22,7 +22,7 @@ public class RegistPartyCode : MonoBehaviour {
 	public Camera UICamera;
 	/// <summary>
 	/// Counts OK taps after a non-empty entry; only the first starts the request, so a second tap
-	/// never sends a duplicate join, and nothing resets it short of reloading the scene.
+	/// never sends a duplicate join; only a joinerror2 reply resets it, so the retry popup can send again.
 	/// </summary>
 	public int cnt = 0;
 
@@ -225,6 +225,7 @@ public class RegistPartyCode : MonoBehaviour {
 		// XML.
 		if(www.text == "joinerror2"){
 			Debug.Log ("joinerror2---------------");
+			cnt = 0;
 			Display_Error();
 			yield break;
 		}else if(www.text == "joinerror3"){
