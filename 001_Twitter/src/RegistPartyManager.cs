@@ -56,8 +56,8 @@ public class RegistPartyManager : MonoBehaviour {
 		Application.LoadLevel("NewRanking");
 	}
 	/// <summary>
-	/// Only the first Yes starts registration; the counter never resets, so after a too-short name
-	/// is rejected a later Yes does nothing until the scene reloads.
+	/// Only the first Yes starts registration; the counter resets when a name is rejected or
+	/// registration fails, so a later Yes can try again.
 	/// </summary>
 	void OnMouseYes(){
 		cnt++;
@@ -171,6 +171,7 @@ public class RegistPartyManager : MonoBehaviour {
 		if(stringToEdit.Length <= 3){
 			OnMouseNo();
 			warning_Pop.renderer.enabled = true;
+			cnt = 0;
 			yield break;
 		}else{
 			warning_Pop.renderer.enabled = false;
@@ -242,6 +243,7 @@ public class RegistPartyManager : MonoBehaviour {
 			
 		}catch(Exception e){
 			Debug.Log(e.Message);
+			cnt = 0;
 			yield break;
 		}
 		Display();
