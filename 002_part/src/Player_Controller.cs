@@ -103,7 +103,8 @@ public class Player_Controller : MonoBehaviour{
 	/// </summary>
 	void Input_Touch_false(){
 		Controller_flg = false ;
-		MyPos = Player.transform.position.x ;
+		float x = Player.transform.position.x ;
+		MyPos = x < 0 ? -1.5f : (x > 0 ? 1.5f : 0f) ;
 		Fiver_Flg = true ;
 	}
 	
