@@ -388,7 +388,7 @@ private bool Item_flg = true;
 	private void ani_attack(){
 		if(GameOver==false){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 	//アニの攻撃の準備
@@ -498,9 +498,8 @@ private bool Item_flg = true;
 						{
 							attack_set_array.Add(s);
 						}
-						// Starts the support or clear list at once and returns, skipping the
-						// caller's own attack_next. Without the return the first step would be
-						// started twice.
+						// Starts the support or clear list at once and returns. ani_attack sees the
+						// list started and does not call attack_next again.
 						attack_next();
 						return;
 					}

@@ -217,7 +217,7 @@ public class Ani_Controller_10men : MonoBehaviour {
 
 		if (GameOver == false) {
 			attack_setup ();
-			attack_next ();
+			if (now_attack_point == 0) attack_next ();
 			
 		}
 	}
@@ -274,9 +274,8 @@ public class Ani_Controller_10men : MonoBehaviour {
 					attack_set_array.Add(atack);
 				}
 
-				// Starts the support set here because ani_attack's own attack_next call follows
-				// right after. Combined with the Invoke delay, this means the first step can be
-				// scheduled twice.
+				// Starts the support set here. ani_attack sees the set started and does not call
+				// attack_next again.
 				attack_next ();
 
 			}		

@@ -237,7 +237,7 @@ public class Ani_Controller_11men : MonoBehaviour
 	{
 	if (this.GameOver == false) {
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 	

@@ -220,7 +220,7 @@ public class Ani_Controller_12men : MonoBehaviour {
 		if (!GameOver)
 		{
 			attack_setup ();
-			attack_next ();
+			if (now_attack_point == 0) attack_next ();
 		}
 	}
 

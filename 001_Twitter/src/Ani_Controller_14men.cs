@@ -157,7 +157,7 @@ public class Ani_Controller_14men : MonoBehaviour {
 	private void ani_attack(){
 		if( !GameOver ){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 	
@@ -192,8 +192,8 @@ public class Ani_Controller_14men : MonoBehaviour {
 					foreach (string attack in attacks){
 						attack_set_array.Add(attack);
 					}
-					// The outer ani_attack also calls attack_next after this returns. That second
-					// call is skipped only if the first step has already run again.
+					// The outer ani_attack sees the set started and does not call attack_next
+					// again.
 					attack_next();
 				}
 			}else{

@@ -266,7 +266,7 @@ public class Ani_Controller_15men : MonoBehaviour {
 		if (!GameOver) {
 
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 
 		}
 	}
@@ -310,8 +310,8 @@ public class Ani_Controller_15men : MonoBehaviour {
 					attack_set_array.Add (attack);
 				}
 	
-				// This call and the one in attack_next both run the first step, and with an empty
-				// list ani_attack may run a second time.
+				// This call starts the first step; ani_attack sees it started and does not call
+				// attack_next again.
 				attack_next ();
 				return;
 			}

@@ -281,7 +281,7 @@ public class Ani_Controller_16men : MonoBehaviour
 		if(!GameOver)
 		{
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}	
 	

@@ -217,7 +217,7 @@ public class Ani_Controller_17men : MonoBehaviour {
 	void ani_attack(){
 		if(GameOver == false){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 	

@@ -155,7 +155,7 @@ public class Ani_Controller_19men : MonoBehaviour {
 	void ani_attack(){ //攻撃のアニメーションの部品を結合
 		if(!GameOver){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 			//攻撃の候補からランダムで決める
 		}
 	}

@@ -215,7 +215,7 @@ public class Ani_Controller_21men : MonoBehaviour {
         if (GameOver == false)
         {
             attack_setup();
-            attack_next();
+            if (now_attack_point == 0) attack_next();
         }
 	}
 	

@@ -256,7 +256,7 @@ void Start () {
 			attack_setup();
 
 			//攻撃させる
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 

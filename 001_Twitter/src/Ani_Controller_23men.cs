@@ -220,7 +220,7 @@ public class Ani_Controller_23men : MonoBehaviour
         if (!GameOver)
         {
             attack_setup();
-            attack_next();
+            if (now_attack_point == 0) attack_next();
         }
     }
     //攻撃配列の設定(ランダム)

@@ -337,7 +337,7 @@ public class Ani_Controller_26men : MonoBehaviour
 		{
 			//Â3è¹îñðµ·»ès¤
 			attack_setup ();
-			attack_next ();
+			if (now_attack_point == 0) attack_next ();
 		}
 	}
 	

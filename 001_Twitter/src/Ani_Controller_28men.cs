@@ -263,7 +263,7 @@ public class Ani_Controller_28men : MonoBehaviour
 						attack_setup();			
 							
 						//Animationをスタート
-						attack_next();
+						if (now_attack_point == 0) attack_next();
 				}
 		}
 		private void attack_setup() {

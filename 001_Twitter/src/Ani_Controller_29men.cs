@@ -139,7 +139,7 @@ public class Ani_Controller_29men : MonoBehaviour {
     void ani_attack() { 
         if (GameOver) return;
         attack_setup();
-        attack_next();
+        if (now_attack_point == 0) attack_next();
     }
     // 攻撃の準備
     void attack_setup() {

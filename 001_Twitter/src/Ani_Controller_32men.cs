@@ -219,7 +219,7 @@ public class Ani_Controller_32men : MonoBehaviour {
 	void ani_attack() {
 		if(!GameOver){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 	

@@ -243,7 +243,7 @@ public class Ani_Controller_34men : MonoBehaviour {
 	{
 		if(!GameOver){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 	//======================================================================================================================//

@@ -199,7 +199,7 @@ public class Ani_Controller_35men : MonoBehaviour {
 		if (GameOver != true)
 		{
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 

@@ -196,7 +196,7 @@ public class Ani_Controller_3men : MonoBehaviour
         if (!GameOver)
         {
             attack_setup();
-            attack_next();
+            if (now_attack_point == 0) attack_next();
         }
     }
     void attack_setup()

@@ -186,7 +186,7 @@ public class Ani_Controller_5men : MonoBehaviour {
 	private void ani_attack() {
 		if (!GameOver){
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 

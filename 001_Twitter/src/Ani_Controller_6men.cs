@@ -188,7 +188,7 @@ public class Ani_Controller_6men : MonoBehaviour
 	{
 		if(!GameOver){
 			attack_setup ();	// アタックポイントをリセット
-			attack_next ();		// 次の攻撃のアニメーション
+			if (now_attack_point == 0) attack_next ();		// 次の攻撃のアニメーション
 		}
 	}
 

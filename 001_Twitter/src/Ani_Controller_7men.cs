@@ -199,7 +199,7 @@ public class Ani_Controller_7men : MonoBehaviour
 		{
 				if (!GameOver) {
 						attack_setup ();
-						attack_next ();
+						if (now_attack_point == 0) attack_next ();
 				}
 		}
 

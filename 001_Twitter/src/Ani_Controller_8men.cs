@@ -251,7 +251,7 @@ public class Ani_Controller_8men : MonoBehaviour
 		if (!GameOver)
 		{
 			attack_setup();
-			attack_next();
+			if (now_attack_point == 0) attack_next();
 		}
 	}
 

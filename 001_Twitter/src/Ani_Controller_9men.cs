@@ -235,7 +235,7 @@ public class Ani_Controller_9men : MonoBehaviour {
 	private void ani_attack () {
 		if (!GameOver) {
 			attack_setup ();	// 攻撃指定
-			attack_next ();		// 攻撃実行
+			if (now_attack_point == 0) attack_next ();		// 攻撃実行
 		}
 	}
 
