@@ -190,8 +190,9 @@ public class Ani_Controller_1men : MonoBehaviour
 				Support = false;
 				Support_Anime = true;
 				// The row is chosen by where the previous step left the boss. Down at 15 sets 3,
-				// Jump_Down at 15 sets 2, a jump landing sets 1, and Up sets 0.
-				string[] attack_set = attacks_no [Foward_Support_Anime];
+				// Jump_Down at 15 sets 2, a jump landing sets 1, and Up sets 0. Stay's 4 takes the
+				// last row.
+				string[] attack_set = attacks_no [Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
 				
 				foreach (string attack in attack_set) {
 					attack_set_array.Add (attack);

@@ -228,7 +228,7 @@ public class Ani_Controller_20men : MonoBehaviour {
 
 				if (Support == false) {
 					
-					if(AnimeUp == 0){
+					if(AnimeUp >= 0){
 						
 						string[] s = attacks0 [UnityEngine.Random.Range (0, attacks0.Length)];
 						foreach (string action in s) {

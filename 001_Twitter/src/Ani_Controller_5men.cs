@@ -200,8 +200,8 @@ public class Ani_Controller_5men : MonoBehaviour {
 
 			if (!Clear_flg){
 				if (!Support){
-						// if animeup == 0, then go
-						if (AnimeUp == 0){
+						// every speed level picks from attacks0
+						if (AnimeUp >= 0){
 							string[] t = attacks0[ UnityEngine.Random.Range(0, attacks0.Length) ];
 							foreach (string item in t){
 								attack_set_array.Add(item);

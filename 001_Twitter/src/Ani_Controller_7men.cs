@@ -212,7 +212,7 @@ public class Ani_Controller_7men : MonoBehaviour
 						if (!Clear_flg) {
 								if (!Support) {
 										switch (AnimeUp) {
-										case 0:
+										default:
 												// attacks0 has one row, so this always picks the
 												// throw-then-wait pattern.
 												string[] foward_attack_array = attacks0 [UnityEngine.Random.Range (0, attacks0.Length)];          
