@@ -509,8 +509,8 @@ private string [][] attacks_clear =	new string[][]{
 			audio.clip = sound_attack;
 			audio.Play ();
 			yield return new WaitForSeconds (0.11f);
+			Collider_R_Bottom.collider.enabled=false;
 			if(Collider_Flg==true){
-				Collider_R_Bottom.collider.enabled=false;
 				Collider_C_Bottom.collider.enabled=true;
 			}
 			Smoke.transform.renderer.enabled=true;
@@ -521,8 +521,8 @@ private string [][] attacks_clear =	new string[][]{
 			human_efect.transform.renderer.enabled=true;
 			human_efect.Ani_EfectSpriteAnimator.Play ("Charged_Attack");
 			yield return new WaitForSeconds (0.1f);
+			Collider_C_Bottom.collider.enabled=false;
 			if(Collider_Flg==true){
-				Collider_C_Bottom.collider.enabled=false;
 				Collider_L_Bottom.collider.enabled=true;
 			}
 			yield return new WaitForSeconds (0.1f);
@@ -537,8 +537,8 @@ private string [][] attacks_clear =	new string[][]{
 			audio.clip = sound_attack;
 			audio.Play ();
 			yield return new WaitForSeconds (0.11f);
+			Collider_L_Bottom.collider.enabled=false;
 			if(Collider_Flg==true){
-				Collider_L_Bottom.collider.enabled=false;
 				Collider_C_Bottom.collider.enabled=true;
 			}
 			Smoke.transform.renderer.enabled=true;
@@ -550,8 +550,8 @@ private string [][] attacks_clear =	new string[][]{
 			human_efect.Ani_EfectSpriteAnimator.Play ("Charged_Attack");
 			
 			yield return new WaitForSeconds (0.1f);
+			Collider_C_Bottom.collider.enabled=false;
 			if(Collider_Flg==true){
-				Collider_C_Bottom.collider.enabled=false;
 				Collider_R_Bottom.collider.enabled=true;
 			}
 			yield return new WaitForSeconds (0.1f);

@@ -580,8 +580,8 @@ public class Ani_Controller_14men : MonoBehaviour {
 			audio.clip = sound_attack;
 			audio.Play();
 			yield return new WaitForSeconds(0.10f);
+			Collider_R_Bottom.collider.enabled = false;
 			if( Collider_Flg ){
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			Smoke.transform.renderer.enabled = true;
@@ -592,8 +592,8 @@ public class Ani_Controller_14men : MonoBehaviour {
 			human_efect.transform.renderer.enabled = true;
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			yield return new WaitForSeconds(0.10f);
+			Collider_C_Bottom.collider.enabled = false;
 			if( Collider_Flg ){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds(0.10f);
@@ -607,8 +607,8 @@ public class Ani_Controller_14men : MonoBehaviour {
 			audio.clip = sound_attack;
 			audio.Play();
 			yield return new WaitForSeconds(0.10f);
+			Collider_L_Bottom.collider.enabled = false;
 			if( Collider_Flg ){
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			Smoke.transform.renderer.enabled = true;
@@ -619,8 +619,8 @@ public class Ani_Controller_14men : MonoBehaviour {
 			human_efect.transform.renderer.enabled = true;
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			yield return new WaitForSeconds(0.10f);
+			Collider_C_Bottom.collider.enabled = false;
 			if( Collider_Flg ){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds(0.10f);

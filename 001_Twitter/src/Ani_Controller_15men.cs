@@ -1662,8 +1662,8 @@ void Boomeran_Animetion(){
 
 			yield return new WaitForSeconds (0.1f);
 
+			Collider_R_Bottom.collider.enabled = false;//攻撃する
 			if (Collider_Flg) {
-				Collider_R_Bottom.collider.enabled = false;//攻撃する
 				Collider_C_Bottom.collider.enabled = true;//真ん中
 			}
 
@@ -1682,8 +1682,8 @@ void Boomeran_Animetion(){
 
 			//真ん中からはずれる
 			yield return new WaitForSeconds (0.1f);
+			Collider_C_Bottom.collider.enabled = false;//真ん中
 			if (Collider_Flg) {
-				Collider_C_Bottom.collider.enabled = false;//真ん中
 				Collider_L_Bottom.collider.enabled = true;//真ん中
 			}
 
@@ -1708,8 +1708,8 @@ void Boomeran_Animetion(){
 
 			yield return new WaitForSeconds (0.1f);
 
-			if (Collider_Flg) {
 			Collider_L_Bottom.collider.enabled = false;//攻撃する
+			if (Collider_Flg) {
 			Collider_C_Bottom.collider.enabled = true;//真ん中
 		}
 
@@ -1728,8 +1728,8 @@ void Boomeran_Animetion(){
 
 			//真ん中からはずれる
 			yield return new WaitForSeconds (0.1f);
-			if (Collider_Flg) {
 			Collider_C_Bottom.collider.enabled = false;//真ん中
+			if (Collider_Flg) {
 			Collider_R_Bottom.collider.enabled = true;//真ん中
 		}
 

@@ -1816,10 +1816,9 @@ public class Ani_Controller_16men : MonoBehaviour
 	
 				yield return new  WaitForSeconds(0.08f);
 		
+				Collider_R_Bottom.collider.enabled = false;
 				if(Collider_Flg == true)
 				{
-				   Collider_R_Bottom.collider.enabled = false;
-				   
 				   Collider_C_Bottom.collider.enabled = true;
 				}
 	
@@ -1839,10 +1838,9 @@ public class Ani_Controller_16men : MonoBehaviour
 	
 				yield return new  WaitForSeconds(0.08f);
 				
+				Collider_C_Bottom.collider.enabled = false;
 				if(Collider_Flg == true)
 				{
-					Collider_C_Bottom.collider.enabled = false;
-		
 					Collider_L_Bottom.collider.enabled = true;
 				}
 		
@@ -1868,10 +1866,9 @@ public class Ani_Controller_16men : MonoBehaviour
 	
 				yield return new  WaitForSeconds(0.08f);
 		
+				Collider_L_Bottom.collider.enabled = false;
 				if(Collider_Flg == true)
 				{
-				Collider_L_Bottom.collider.enabled = false;
-				
 				Collider_C_Bottom.collider.enabled = true;
 				}
 		
@@ -1891,10 +1888,9 @@ public class Ani_Controller_16men : MonoBehaviour
 	
 				yield return new  WaitForSeconds(0.08f);
 				
+				Collider_C_Bottom.collider.enabled = false;
 				if(Collider_Flg == true)
 				{
-				   Collider_C_Bottom.collider.enabled = false;
-		
 				   Collider_R_Bottom.collider.enabled = true;
 				}
 		

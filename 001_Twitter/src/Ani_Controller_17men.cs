@@ -1517,8 +1517,8 @@ public class Ani_Controller_17men : MonoBehaviour {
 			audio.Play();
 			
 			yield return new WaitForSeconds(0.08f);
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg == true){
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1536,8 +1536,8 @@ public class Ani_Controller_17men : MonoBehaviour {
 			yield return new WaitForSeconds(0.08f);
 			
 			
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg == true){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			
@@ -1558,8 +1558,8 @@ public class Ani_Controller_17men : MonoBehaviour {
 			
 				yield return new WaitForSeconds(0.08f);
 				
+				Collider_L_Bottom.collider.enabled = false;
 				if(Collider_Flg == true){
-					Collider_L_Bottom.collider.enabled = false;
 					Collider_C_Bottom.collider.enabled = true;
 				}
 				
@@ -1578,8 +1578,8 @@ public class Ani_Controller_17men : MonoBehaviour {
 				yield return new WaitForSeconds(0.08f);
 			
 				
+				Collider_C_Bottom.collider.enabled = false;
 				if(Collider_Flg == true){
-					Collider_C_Bottom.collider.enabled = false;
 					Collider_R_Bottom.collider.enabled = true;
 				}
 				

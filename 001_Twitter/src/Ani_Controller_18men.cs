@@ -1467,8 +1467,8 @@ public class Ani_Controller_18men : MonoBehaviour
 			
 			yield return new WaitForSeconds(0.08f);
 			
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1486,8 +1486,8 @@ public class Ani_Controller_18men : MonoBehaviour
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			
 			yield return new WaitForSeconds(0.08f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			
@@ -1507,8 +1507,8 @@ public class Ani_Controller_18men : MonoBehaviour
 			
 			yield return new WaitForSeconds(0.08f);
 			
+			Collider_L_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1523,8 +1523,8 @@ public class Ani_Controller_18men : MonoBehaviour
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			
 			yield return new WaitForSeconds(0.08f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			

@@ -1707,8 +1707,8 @@ public class Ani_Controller_21men : MonoBehaviour {
 	   		audio.clip = sound_attack;
 			audio.Play();
      		yield return new WaitForSeconds(0.1f);
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg == true){
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			Smoke.transform.renderer.enabled = true;
@@ -1724,8 +1724,8 @@ public class Ani_Controller_21men : MonoBehaviour {
 
 		
 			yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg == true){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds(0.1f);
@@ -1742,8 +1742,8 @@ public class Ani_Controller_21men : MonoBehaviour {
 	   		audio.clip = sound_attack;
 			audio.Play();
      		yield return new WaitForSeconds(0.1f);
+			Collider_L_Bottom.collider.enabled = false;
 			if(Collider_Flg == true){
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			Smoke.transform.renderer.enabled = true;
@@ -1759,8 +1759,8 @@ public class Ani_Controller_21men : MonoBehaviour {
 		
 
 			yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg == true){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds(0.1f);

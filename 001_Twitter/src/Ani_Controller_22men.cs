@@ -1863,8 +1863,8 @@ void Jump_Down5() {
 			audio.Play();
 		
 		yield return new WaitForSeconds(0.1f);
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-		Collider_R_Bottom.collider.enabled = false;
 		Collider_C_Bottom.collider.enabled = true;
 			}
 
@@ -1882,8 +1882,8 @@ void Jump_Down5() {
 
 		
 		yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-		Collider_C_Bottom.collider.enabled = false;
         Collider_L_Bottom.collider.enabled = true;
 			}
 		yield return new WaitForSeconds(0.1f);
@@ -1906,8 +1906,8 @@ void Jump_Down5() {
 			audio.Play();
 		
 		yield return new WaitForSeconds(0.1f);
+			Collider_L_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-		Collider_L_Bottom.collider.enabled = false;
 		Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1924,8 +1924,8 @@ void Jump_Down5() {
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 		
 		yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-		Collider_C_Bottom.collider.enabled = false;
         Collider_R_Bottom.collider.enabled = true;
 			}
 			

@@ -1909,9 +1909,9 @@ public class Ani_Controller_23men : MonoBehaviour
             audio.Play();
 
             yield return new WaitForSeconds(0.08f);
+            Collider_R_Bottom.collider.enabled = false;
             if (Collider_Flg)
             {
-                Collider_R_Bottom.collider.enabled = false;
                 Collider_C_Bottom.collider.enabled = true;
             }
 
@@ -1926,9 +1926,9 @@ public class Ani_Controller_23men : MonoBehaviour
             human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 
             yield return new WaitForSeconds(0.08f);
+            Collider_C_Bottom.collider.enabled = false;
             if (Collider_Flg)
             {
-                Collider_C_Bottom.collider.enabled = false;
                 Collider_L_Bottom.collider.enabled = true;
             }
 
@@ -1948,9 +1948,9 @@ public class Ani_Controller_23men : MonoBehaviour
             audio.Play();
 
             yield return new WaitForSeconds(0.08f);
+            Collider_L_Bottom.collider.enabled = false;
             if (Collider_Flg)
             {
-                Collider_L_Bottom.collider.enabled = false;
                 Collider_C_Bottom.collider.enabled = true;
             }
 
@@ -1964,9 +1964,9 @@ public class Ani_Controller_23men : MonoBehaviour
             human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 
             yield return new WaitForSeconds(0.08f);
+            Collider_C_Bottom.collider.enabled = false;
             if (Collider_Flg)
             {
-                Collider_C_Bottom.collider.enabled = false;
                 Collider_R_Bottom.collider.enabled = true;
             }
 

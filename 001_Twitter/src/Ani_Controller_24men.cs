@@ -1743,8 +1743,8 @@ public class Ani_Controller_24men : MonoBehaviour {
 			
 			yield return new WaitForSeconds(0.08f);
 			
+			Collider_R_Bottom.collider.enabled = false;
 			if (Collider_Flg) {
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1762,8 +1762,8 @@ public class Ani_Controller_24men : MonoBehaviour {
 			
 			yield return new WaitForSeconds(0.08f);
 			
+			Collider_C_Bottom.collider.enabled = false;
 			if (Collider_Flg) {
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			
@@ -1786,8 +1786,8 @@ public class Ani_Controller_24men : MonoBehaviour {
 			
 			yield return new WaitForSeconds(0.08f);
 			
+			Collider_L_Bottom.collider.enabled = false;
 			if (Collider_Flg) {
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1803,8 +1803,8 @@ public class Ani_Controller_24men : MonoBehaviour {
 			
 			yield return new WaitForSeconds(0.08f);
 			
+			Collider_C_Bottom.collider.enabled = false;
 			if (Collider_Flg) {
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			

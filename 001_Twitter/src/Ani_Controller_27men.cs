@@ -1892,8 +1892,8 @@ public class Ani_Controller_27men : MonoBehaviour {
 			audio.Play();
 			
 			yield return new WaitForSeconds(0.1f);
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1909,8 +1909,8 @@ public class Ani_Controller_27men : MonoBehaviour {
 			
 			yield return new WaitForSeconds(0.1f);
 			
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			
@@ -1928,8 +1928,8 @@ public class Ani_Controller_27men : MonoBehaviour {
 			audio.Play();
 			
 			yield return new WaitForSeconds(0.1f);
+			Collider_L_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			
@@ -1943,8 +1943,8 @@ public class Ani_Controller_27men : MonoBehaviour {
 			human_efect.Ani_EfectSpriteAnimator.Play ("Charged_Attack");
 			
 			yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			

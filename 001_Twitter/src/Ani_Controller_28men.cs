@@ -2010,8 +2010,8 @@ public class Ani_Controller_28men : MonoBehaviour
 						audio.clip = sound_attack;
 						audio.Play ();	
 						yield return new WaitForSeconds (0.1f);	
+						Collider_R_Bottom.collider.enabled = false;
 						if (Collider_Flg == true) {
-								Collider_R_Bottom.collider.enabled = false;
 								Collider_C_Bottom.collider.enabled = true;
 						}
 						Smoke.transform.renderer.enabled = true;
@@ -2026,8 +2026,8 @@ public class Ani_Controller_28men : MonoBehaviour
 						human_efect.Ani_EfectSpriteAnimator.Play ("Charged_Attack");
 						//モーション２終了３に切り替わった時と一致
 						yield return new WaitForSeconds (0.1f);	
+						Collider_C_Bottom.collider.enabled = false;
 						if (Collider_Flg == true) {
-								Collider_C_Bottom.collider.enabled = false;
 								Collider_L_Bottom.collider.enabled = true;
 						}
 						yield return new WaitForSeconds (0.1f);	
@@ -2044,8 +2044,8 @@ public class Ani_Controller_28men : MonoBehaviour
 						audio.clip = sound_attack;
 						audio.Play ();	
 						yield return new WaitForSeconds (0.1f);	
+						Collider_L_Bottom.collider.enabled = false;
 						if (Collider_Flg == true) {
-								Collider_L_Bottom.collider.enabled = false;
 								Collider_C_Bottom.collider.enabled = true;
 						}
 						Smoke.transform.renderer.enabled = true;
@@ -2058,8 +2058,8 @@ public class Ani_Controller_28men : MonoBehaviour
 						human_efect.Ani_EfectSpriteAnimator.Play ("Charged_Attack");
 						//モーション２終了３に切り替わった時と一致
 						yield return new WaitForSeconds (0.1f);	
+						Collider_C_Bottom.collider.enabled = false;
 						if (Collider_Flg == true) {
-								Collider_C_Bottom.collider.enabled = false;
 								Collider_R_Bottom.collider.enabled = true;
 						}
 						yield return new WaitForSeconds (0.1f);	

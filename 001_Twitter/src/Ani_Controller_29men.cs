@@ -1875,9 +1875,9 @@ public class Ani_Controller_29men : MonoBehaviour {
 
             yield return new WaitForSeconds(0.08f);
 
+            Collider_R_Bottom.GetComponent<Collider>().enabled = false;
             if (Collider_Flg) 
             {
-                Collider_R_Bottom.GetComponent<Collider>().enabled = false;
                 Collider_C_Bottom.GetComponent<Collider>().enabled = true;
             }
 
@@ -1893,8 +1893,8 @@ public class Ani_Controller_29men : MonoBehaviour {
 
             yield return new WaitForSeconds(0.08f);
 
+            Collider_C_Bottom.GetComponent<Collider>().enabled = false;
             if (Collider_Flg) {
-                Collider_C_Bottom.GetComponent<Collider>().enabled = false;
                 Collider_L_Bottom.GetComponent<Collider>().enabled = true;
             }
 
@@ -1916,9 +1916,9 @@ public class Ani_Controller_29men : MonoBehaviour {
 
             yield return new WaitForSeconds(0.08f);
 
+            Collider_L_Bottom.GetComponent<Collider>().enabled = false;
             if (Collider_Flg) 
             {
-                Collider_L_Bottom.GetComponent<Collider>().enabled = false;
                 Collider_C_Bottom.GetComponent<Collider>().enabled = true;
             }
 
@@ -1933,8 +1933,8 @@ public class Ani_Controller_29men : MonoBehaviour {
 
             yield return new WaitForSeconds(0.08f);
 
+            Collider_C_Bottom.GetComponent<Collider>().enabled = false;
             if (Collider_Flg) {
-                Collider_C_Bottom.GetComponent<Collider>().enabled = false;
                 Collider_R_Bottom.GetComponent<Collider>().enabled = true;
             }
 

@@ -2066,8 +2066,8 @@ public class Ani_Controller_30men : MonoBehaviour {
 			
 			yield return new WaitForSeconds (0.08f);
 			
+			Collider_R_Bottom.transform.collider.enabled = false;
 			if (Collider_Flg){
-				Collider_R_Bottom.transform.collider.enabled = false;
 				Collider_C_Bottom.transform.collider.enabled = true;
 			}
 			
@@ -2083,8 +2083,8 @@ public class Ani_Controller_30men : MonoBehaviour {
 			
 			yield return new WaitForSeconds (0.08f);
 			
+			Collider_C_Bottom.transform.collider.enabled = false;
 			if (Collider_Flg){
-				Collider_C_Bottom.transform.collider.enabled = false;
 				Collider_L_Bottom.transform.collider.enabled = true;
 			}
 			
@@ -2107,8 +2107,8 @@ public class Ani_Controller_30men : MonoBehaviour {
 			
 			yield return new WaitForSeconds (0.08f);
 			
+			Collider_L_Bottom.transform.collider.enabled = false;
 			if (Collider_Flg){
-				Collider_L_Bottom.transform.collider.enabled = false;
 				Collider_C_Bottom.transform.collider.enabled = true;
 			}
 			
@@ -2124,8 +2124,8 @@ public class Ani_Controller_30men : MonoBehaviour {
 			
 			yield return new WaitForSeconds (0.08f);
 			
+			Collider_C_Bottom.transform.collider.enabled = false;
 			if (Collider_Flg){
-				Collider_C_Bottom.transform.collider.enabled = false;
 				Collider_R_Bottom.transform.collider.enabled = true;
 			}
 			

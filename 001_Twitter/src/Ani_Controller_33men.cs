@@ -1951,8 +1951,8 @@ public class Ani_Controller_33men : MonoBehaviour {
 			audio.clip = sound_attack;
 			audio.Play();
 			yield return new WaitForSeconds(0.1f);
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			Smoke.transform.renderer.enabled = true;
@@ -1963,8 +1963,8 @@ public class Ani_Controller_33men : MonoBehaviour {
 			human_efect.transform.renderer.enabled = true;
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds(0.1f);
@@ -1980,8 +1980,8 @@ public class Ani_Controller_33men : MonoBehaviour {
 			audio.clip = sound_attack;
 			audio.Play();
 			yield return new WaitForSeconds(0.1f);
+			Collider_L_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 			Smoke.transform.renderer.enabled = true;
@@ -1992,8 +1992,8 @@ public class Ani_Controller_33men : MonoBehaviour {
 			human_efect.transform.renderer.enabled = true;
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			yield return new WaitForSeconds(0.1f);

@@ -2041,8 +2041,8 @@ public class Ani_Controller_34men : MonoBehaviour {
 				
 					yield return new WaitForSeconds(0.1f);
 					
+					Collider_R_Bottom.collider.enabled = false;
 					if(Collider_Flg){
-						Collider_R_Bottom.collider.enabled = false;
 						Collider_C_Bottom.collider.enabled = true;
 					}
 					Smoke.transform.renderer.enabled=true;	
@@ -2058,8 +2058,8 @@ public class Ani_Controller_34men : MonoBehaviour {
 					human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 					yield return new WaitForSeconds(0.1f);
 					
+					Collider_C_Bottom.collider.enabled = false;
 					if(Collider_Flg){
-						Collider_C_Bottom.collider.enabled = false;
 						Collider_L_Bottom.collider.enabled = true;
 					}
 					
@@ -2083,8 +2083,8 @@ public class Ani_Controller_34men : MonoBehaviour {
 				
 					yield return new WaitForSeconds(0.1f);
 					
+					Collider_L_Bottom.collider.enabled = false;
 					if(Collider_Flg){
-						Collider_L_Bottom.collider.enabled = false;
 						Collider_C_Bottom.collider.enabled = true;
 					}
 					Smoke.transform.renderer.enabled=true;	
@@ -2100,8 +2100,8 @@ public class Ani_Controller_34men : MonoBehaviour {
 					human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 					yield return new WaitForSeconds(0.1f);
 					
+					Collider_C_Bottom.collider.enabled = false;
 					if(Collider_Flg){
-						Collider_C_Bottom.collider.enabled = false;
 						Collider_R_Bottom.collider.enabled = true;
 					}
 					yield return new WaitForSeconds(0.1f);

@@ -2595,9 +2595,9 @@ public class Ani_Controller_35men : MonoBehaviour {
 			
 			yield return new WaitForSeconds(0.08f);//0.1
 
+			Collider_R_Bottom.collider.enabled = false;
 			if(Collider_Flg == true)
 			{
-				Collider_R_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 
@@ -2614,9 +2614,9 @@ public class Ani_Controller_35men : MonoBehaviour {
 
 			yield return new WaitForSeconds(0.08f);//0.1
 
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg == true)
 			{
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_L_Bottom.collider.enabled = true;
 			}
 		
@@ -2642,9 +2642,9 @@ public class Ani_Controller_35men : MonoBehaviour {
 			
 			yield return new WaitForSeconds(0.08f);//0.1
 			
+			Collider_L_Bottom.collider.enabled = false;
 			if(Collider_Flg == true)
 			{
-				Collider_L_Bottom.collider.enabled = false;
 				Collider_C_Bottom.collider.enabled = true;
 			}
 
@@ -2662,9 +2662,9 @@ public class Ani_Controller_35men : MonoBehaviour {
 
 			yield return new WaitForSeconds(0.08f);//0.1
 			
+			Collider_C_Bottom.collider.enabled = false;
 			if(Collider_Flg == true)
 			{
-				Collider_C_Bottom.collider.enabled = false;
 				Collider_R_Bottom.collider.enabled = true;
 			}
 			

@@ -2080,8 +2080,8 @@ public class Ani_Controller_36men : MonoBehaviour {
 			audio.Play ();
 			
 			yield return new WaitForSeconds(0.1f);
+			Collider_R_Bottom.collider.enabled=false;
 			if(Collider_Flg){
-				Collider_R_Bottom.collider.enabled=false;
 				Collider_C_Bottom.collider.enabled=true;
 			}
 			
@@ -2095,8 +2095,8 @@ public class Ani_Controller_36men : MonoBehaviour {
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			
 			yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled=false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled=false;
 				Collider_L_Bottom.collider.enabled=true;
 			}
 			
@@ -2115,8 +2115,8 @@ public class Ani_Controller_36men : MonoBehaviour {
 			audio.Play ();
 			
 			yield return new WaitForSeconds(0.1f);
+			Collider_L_Bottom.collider.enabled=false;
 			if(Collider_Flg){
-				Collider_L_Bottom.collider.enabled=false;
 				Collider_C_Bottom.collider.enabled=true;
 			}
 			
@@ -2130,8 +2130,8 @@ public class Ani_Controller_36men : MonoBehaviour {
 			human_efect.Ani_EfectSpriteAnimator.Play("Charged_Attack");
 			
 			yield return new WaitForSeconds(0.1f);
+			Collider_C_Bottom.collider.enabled=false;
 			if(Collider_Flg){
-				Collider_C_Bottom.collider.enabled=false;
 				Collider_R_Bottom.collider.enabled=true;
 			}
 			
