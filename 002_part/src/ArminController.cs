@@ -80,9 +80,10 @@ public class ArminController : MonoBehaviour
 	public void Input_Touch_false ()			//プレイヤーの操作をオフにする
 	{
 		Controller_flg = false ;		//操作を許可するフラグをfalseに
-		// MyPos keeps the current x so the Fiver_Flg re-centring in Update knows which side lane
-		// to return from.
-		MyPos = Player.transform.position.x;//プレイヤーの最新座標を取得
+		// MyPos keeps the side of the current x so the Fiver_Flg re-centring in Update knows which
+		// side lane to return from, also while a swipe is between lanes.
+		float x = Player.transform.position.x;//プレイヤーの最新座標を取得
+		MyPos = x < 0 ? -1.5f : (x > 0 ? 1.5f : 0f);
 		Fiver_Flg = true ;
 	}
 	
