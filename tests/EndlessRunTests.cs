@@ -106,6 +106,25 @@ public class EndlessRunTests : GameTest
 		Engine.Swipe("right");
 		Engine.Wait(0.5f);
 		Assert.Equal(0f, GameObject.Find("Player").transform.position.x);
+
+		// A fever that begins while the player slides between lanes brings the player back to the centre.
+		Engine.Swipe("left");
+		Engine.Wait(0.05f);
+		for (int i = 0; i < 3; i++) {
+			Engine.Trigger("Player", "bullet_gold");
+			Tap("Shoot_Btn");
+		}
+		Engine.Wait(0.5f);
+		Assert.Equal(0f, GameObject.Find("Player").transform.position.x);
+	}
+
+	[Fact]
+	public void TheFirstSpeedUpRaisesTheSpeedByOneStep()
+	{
+		Crypt.SetInt("local_meter", 60);
+		EndlessRun();
+		Engine.Wait(81f);
+		Assert.Equal(-1.925f, GameObject.Find("Main Camera").GetComponent<Camara_Main>().Value);
 	}
 
 	[Fact]

@@ -4,14 +4,14 @@ using Xunit;
 // Job 8: stage play.
 public class StagePlayTests : GameTest
 {
-	static void Stage1()
+	static void Stage1(float seconds = 4.2f)
 	{
 		Scene("Play_View1", "Manager Manager_Easy", "Meter Meter_Stage", "Ani_Controller Ani_Controller_1men", "Ani Ani",
 			"Shadow Shadow tk2dSprite tk2dSpriteAnimator", "JumpEfect Ani_jump_efect tk2dSprite tk2dSpriteAnimator",
 			"Armin_Controller Player_Controller", "Shoot_Btn Shoot_Btn", "Player Player_Trigger", "Collider_C Collider_Trigger");
 		Engine.Add("Main Camera", "Camara_Main", "Sound_OnOff");
 		Engine.Set("Meter", "StageNo", "1");
-		Engine.Wait(4.2f);
+		Engine.Wait(seconds);
 	}
 
 	[Fact]
@@ -29,6 +29,26 @@ public class StagePlayTests : GameTest
 		Assert.Equal(1, Crypt.GetInt("myClearStage"));
 		Engine.Wait(6f);
 		Assert.Equal("Stage", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ShotsDuringTheWalkInOrAFeverDuringAStayKeepTheSequence()
+	{
+		Stage1(2f);
+		for (int i = 0; i < 3; i++) {
+			Engine.Trigger("Player", "bullet");
+			Tap("Shoot_Btn");
+		}
+		Engine.Wait(8f);
+		Assert.Contains("clip=Run15", Shown("AniSpriteAnimator"));
+
+		Stage1();
+		Engine.Event("AniSpriteAnimator", "Up_Start");
+		Engine.Wait(6.7f);
+		Engine.Send("Ani_Controller", "Fiver_Start", null);
+		Engine.Wait(6f);
+		Assert.DoesNotContain("IndexOutOfRange", Output);
+		Assert.Contains("Wire_Action", Output);
 	}
 
 	[Fact]

@@ -70,6 +70,9 @@ public class TeamTests : GameTest
 		Assert.Contains("renderer=on", Shown("BreakUpBtn"));
 		Assert.Contains("renderer=on", Shown("RankingDelBtn[1]"));
 		Assert.Null(Shown("RankingDelBtn[0]"));
+		Engine.Send("Manager", "InvitationDown", null);
+		Engine.Send("Manager", "InvitationDownClose", null);
+		Assert.True(GameObject.Find("RankingDelBtn[1]").collider.enabled);
 		Tap("RegistRankingDelBtnList[1]");
 		Engine.Wait(0.2f);
 		Assert.Equal("Regist_Party_Del_Leader", Application.loadedLevelName);
@@ -101,6 +104,29 @@ public class TeamTests : GameTest
 		Assert.Contains("renderer=on", Shown("warning_Pop"));
 		Assert.DoesNotContain("mode=regist", Output);
 		Assert.False(Crypt.HasKey("leader"));
+	}
+
+	[Fact]
+	public void ARefusedNameOrCodeCanBeTypedAgain()
+	{
+		Player(leaderPrefs, "1111", "Erwin");
+		Create("Wal");
+		Engine.Type("Garrison");
+		Engine.Wait(0.1f);
+		Engine.Send("Manager", "OnMouseOK", null);
+		Engine.Send("Manager", "OnMouseYes", null);
+		Engine.Wait(0.1f);
+		Assert.Equal(1, Crypt.GetInt("leader"));
+		string code = Crypt.GetString("invite_code");
+
+		Player(Path.GetTempFileName(), "2222", "Levi");
+		Join("424242");
+		Engine.Send("Manager", "Back", null);
+		Engine.Type(code);
+		Engine.Wait(0.1f);
+		Engine.Send("Manager", "OnMouseOK", null);
+		Engine.Wait(0.1f);
+		Assert.Equal("Garrison", Crypt.GetString("partyname"));
 	}
 
 	[Fact]
