@@ -183,8 +183,8 @@ private string [][] attacks_clear =	new string[][]{
 				}else{
 					Support = false;
 					Support_Anime = true;
-					// Foward_Support_Anime selects the row and must stay within 0..3 here and 0..4
-					// for attacks_clear; Down sets 0 or 3, Charged_End sets 2 and Stay sets 4, so
+					// Foward_Support_Anime selects the row, 0..3 here and 0..4 for attacks_clear;
+					// Down sets 0 or 3, Charged_End sets 2 and Stay sets 4, so
 					// a revive right after Stay uses the last attacks_no row.
 					string[]attacks =attacks_no[Mathf.Min(Foward_Support_Anime, attacks_no.Length - 1)];
 					foreach(string val in attacks){attack_set_array.Add(val);}
