@@ -110,10 +110,7 @@ public class EndlessRunTests : GameTest
 		// A fever that begins while the player slides between lanes brings the player back to the centre.
 		Engine.Swipe("left");
 		Engine.Wait(0.05f);
-		for (int i = 0; i < 3; i++) {
-			Engine.Trigger("Player", "bullet_gold");
-			Tap("Shoot_Btn");
-		}
+		ShootThree("bullet_gold");
 		Engine.Wait(0.5f);
 		Assert.Equal(0f, GameObject.Find("Player").transform.position.x);
 	}
@@ -133,10 +130,7 @@ public class EndlessRunTests : GameTest
 		Crypt.SetInt("local_meter", 60);
 		EndlessRun();
 		Engine.Wait(0.5f);
-		for (int i = 0; i < 3; i++) {
-			Engine.Trigger("Player", "bullet_gold");
-			Tap("Shoot_Btn");
-		}
+		ShootThree("bullet_gold");
 		Assert.False(Visible("Gun[2]"));
 		Assert.Contains("renderer=on", Shown("Rrepeated_Btn"));
 		Assert.Contains("renderer=on", Shown("SpriteLogo"));

@@ -79,4 +79,13 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Click(objectName);
 	}
+
+	// The player picks up three bullets of this kind and fires each.
+	protected static void ShootThree(string bullet)
+	{
+		for (int i = 0; i < 3; i++) {
+			Engine.Trigger("Player", bullet);
+			Tap("Shoot_Btn");
+		}
+	}
 }

@@ -19,10 +19,7 @@ public class StagePlayTests : GameTest
 	{
 		Stage1();
 		Assert.Contains("clip=Run_Up", Shown("AniSpriteAnimator"));
-		for (int i = 0; i < 3; i++) {
-			Engine.Trigger("Player", "bullet");
-			Tap("Shoot_Btn");
-		}
+		ShootThree("bullet");
 		Engine.Event("AniSpriteAnimator", "Up_Start");
 		Engine.Wait(5f);
 		Assert.Contains("renderer=on", Shown("Clear_Logo"));
@@ -35,10 +32,7 @@ public class StagePlayTests : GameTest
 	public void ShotsDuringTheWalkInOrAFeverDuringAStayKeepTheSequence()
 	{
 		Stage1(2f);
-		for (int i = 0; i < 3; i++) {
-			Engine.Trigger("Player", "bullet");
-			Tap("Shoot_Btn");
-		}
+		ShootThree("bullet");
 		Engine.Wait(8f);
 		Assert.Contains("clip=Run15", Shown("AniSpriteAnimator"));
 
